@@ -1,0 +1,120 @@
+using BelveNex.Plugins.UI;
+using BelveNex.Plugins.UI.WPF.Controls;
+using BelveNex.Plugins.SharePoint.Binders.SharePoint;
+using BelveNex.Plugins.SharePoint.Activities.SharePoint;
+using BelveNex.Plugins.SharePoint.UI.Controls;
+using AmlParam = BelveNex.Plugins.AmlParam;
+using System.Windows;
+using BelveNex.Plugins.SharePoint.Actions;
+using System;
+
+namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
+{
+    [ActivityPresentationAttribute(Presents = typeof(DeleteAttachmentActivity), AutowireBinder = true)]
+    public partial class DeleteAttachmentEditor : Plugins.UI.WPF.ActivityPropertyPane
+    {
+        /// <summary>
+        /// Property pane for the delete-attachment activity; AutowireBinder is set, and this pane
+        /// itself only saves and loads the session settings.
+        /// </summary>
+        public DeleteAttachmentEditor()
+        {
+            InitializeComponent();
+
+            this.sessionCtrl.ActivePane = this;
+            ActivityChanged += new ActivityChangedEventHandler(DeleteAttachmentEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(DeleteAttachmentEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(DeleteAttachmentEditor_ActivityValidating);
+        }
+
+        public DeleteAttachmentBinder Binder
+        {
+            get { return this.DataContext as DeleteAttachmentBinder; }
+            set { this.DataContext = value; }
+        }
+
+        void DeleteAttachmentEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        {
+            // Starts invalid so each early return rejects the activity; only the last line accepts
+            // it.
+            args.IsValid = false;
+
+            // List, item ID and attachment are checked in that order; only the first missing one
+            // is reported.
+            if (!Validate(this.txtListTitle, !string.IsNullOrEmpty(this.txtListTitle.Text),
+                Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
+
+            // Only presence is checked; the item ID is not parsed as a number.
+            if (!Validate(this.txtItemId, !string.IsNullOrEmpty(this.txtItemId.Text),
+                Resources.Plugins.SharePoint.R.ErrorSharePointMissingListItemId)) return;
+
+            if (!Validate(this.txtAttachment, !string.IsNullOrEmpty(this.txtAttachment.Text),
+                Resources.Plugins.SharePoint.R.ErrorSharePointMissingAttachment)) return;
+
+            //Validate generic session options
+            if (!this.sessionCtrl.Validate())
+            {
+                // Expanding the session section shows where the failing settings are.
+                this.sessionCtrl.expSession.IsExpanded = true;
+                return;
+            }
+
+            args.IsValid = true;
+        }
+        void DeleteAttachmentEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        {
+            AmlParam parameters = args.Parameters;
+
+            // Only session settings are saved here; the list fields are not written by this
+            // handler.
+            sessionCtrl.Save();
+        }
+
+        void DeleteAttachmentEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        {
+            AmlParam parameters = args.Parameters;
+
+            // Only session settings are loaded here; the Binder property is not assigned in this
+            // pane.
+            sessionCtrl.Load();
+
+            this.expList.IsExpanded = true;
+        }
+
+        void sharePointBrowser_sharePointBrowserHandler(string documentPath)
+        {
+            // The browser's selected path becomes the list title.
+            this.txtListTitle.Text = documentPath;
+        }
+
+        void sharePointBrowser_sharePointBrowserCancel(object sender)
+        {
+            (sender as SharePointTitlesBrowser).Close();
+        }
+
+        private void btnGo_Click(object sender, FileBrowserButtonClickedEventArgs args)
+        {
+            try
+            {
+                // Opens the list browser modally; a chosen path fills txtListTitle through the
+                // handler above.
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Lists);
+                sharePointBrowser.Owner = (Window)ActionWindow;
+                sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
+                sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
+                sharePointBrowser.ShowDialog();
+            }
+            catch (Exception ex)
+            {
+                // Errors opening the browser are shown to the user instead of propagating out of
+                // the click.
+                System.Windows.MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                // Set in finally so the click counts as handled even after an exception.
+                args.Handled = true; //Required for correct behaviour
+            }
+        }
+    }
+}

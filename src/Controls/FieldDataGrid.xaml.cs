@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using BelveNex.Plugins.UI.WPF;
+using BelveNex.Plugins.SharePoint.Constructs;
+
+namespace BelveNex.Plugins.SharePoint.UI.Controls
+{
+    /// <summary>
+    /// Interaction logic for FieldDataGrid.xaml
+    /// </summary>
+    public partial class FieldDataGrid : UserControl
+    {
+
+        public ActivityPropertyPane ParentPropertyPane { get; set; }
+
+        /// <summary>
+        /// This is the grid's live item source. Callers must change this same instance, because
+        /// replacing the field does not rebind the grid.
+        /// </summary>
+        public ObservableCollection<ColumnConstruct> FieldList = new ObservableCollection<ColumnConstruct>();
+        public FieldDataGrid()
+        {
+            InitializeComponent();
+            dataGrid.ItemsSource = FieldList;
+        }
+
+        private void OnDeleteExecuted(object sender, ExecutedRoutedEventArgs e)
+        {
+            // Only the row of the first selected cell is removed, even when several are selected.
+            // Remove does nothing if that row is the new-item placeholder.
+            if (dataGrid.SelectedCells.Count != 0)
+            {
+                DataGridCellInfo item = (DataGridCellInfo)dataGrid.SelectedCells[0];
+                FieldList.Remove(item.Item as ColumnConstruct);
+            }
+        }
+
+        private void TextBox_ButtonClick(object sender, RoutedEventArgs e)
+        {
+            // ParentPropertyPane must be assigned before a cell button is clicked.
+            ParentPropertyPane.LaunchExpressionBuilder(sender);
+        }
+    }
+}

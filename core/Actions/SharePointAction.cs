@@ -1,0 +1,5 @@
+namespace BelveNex.Plugins.SharePoint.Actions
+{
+    /// <summary>The SharePoint action, whose activities the plug-in's panes edit.</summary>
+    public class SharePointAction { }
+}

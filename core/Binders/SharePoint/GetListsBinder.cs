@@ -1,0 +1,8 @@
+namespace BelveNex.Plugins.SharePoint.Binders.SharePoint
+{
+    /// <summary>The settings of the GetLists activity.</summary>
+    public class GetListsBinder : CreateSessionBinder
+    {
+        public string ResultDataset { get; set; }
+    }
+}

@@ -92,30 +92,30 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 // so exactly one of the two branches fills it.
                 if ((Binder as CreateSessionBinder).ServerVersion == BelveNex.Plugins.SharePoint.Actions.ServerType.SharePoint2010)
                 {
-                    if ((Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Kerberos
-                            || (Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Basic)
+                    if ((Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Windows
+                            || (Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Forms)
                     {
                         txtPassword.Password = (Binder as CreateSessionBinder).UserPassword;
                     }
                 }
-                else if ((Binder as CreateSessionBinder).ServerVersion == BelveNex.Plugins.SharePoint.Actions.ServerType.SPO)
+                else if ((Binder as CreateSessionBinder).ServerVersion == BelveNex.Plugins.SharePoint.Actions.ServerType.SharePointOnline)
                 {
                     // Only the secret box that matches the current online mode is filled; the
                     // other two stay empty.
-                    if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.Basic)
+                    if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.UserCredentials)
                         txtOnlinePassword.Password = (Binder as CreateSessionBinder).UserPassword;
-                    else if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AzureAccessToken)
+                    else if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.ClientIdAndSecret)
                         txtClientSecret.Password = (Binder as CreateSessionBinder).ClientSecret;
-                    else if((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AzureCertificate)
+                    else if((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AAD2LeggedClientIdAndSecret)
                         txtAADCertificatePassword.Password = (Binder as CreateSessionBinder).AADCertificatePassword;
                         
                 }
                 else
                 {
-                    if ((Binder as CreateSessionBinder).WebAuthMode != BelveNex.Plugins.SharePoint.Actions.WebServiceAuthMode.Idcrl)
+                    if ((Binder as CreateSessionBinder).WebAuthMode != BelveNex.Plugins.SharePoint.Actions.WebServiceAuthMode.CurrentUser)
                         txtPassword.Password = (Binder as CreateSessionBinder).UserPassword;
                 }
-                if ((Binder as CreateSessionBinder).ProxyType == BelveNex.Plugins.SharePoint.Actions.ProxyType.Manual)
+                if ((Binder as CreateSessionBinder).ProxyType == BelveNex.Plugins.SharePoint.Actions.ProxyType.Custom)
                 {
                     // The proxy password is loaded only when both the user and the password are
                     // non-blank; a blank user leaves the box empty.
@@ -138,13 +138,13 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             {
                 if ((Binder as CreateSessionBinder).ServerVersion == BelveNex.Plugins.SharePoint.Actions.ServerType.SharePoint2010)
                 {
-                    if ((Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Kerberos
-                            || (Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Basic)
+                    if ((Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Windows
+                            || (Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Forms)
                     {
                         (Binder as CreateSessionBinder).UserPassword = txtPassword.Password;
                     }
                 }
-                else if ((Binder as CreateSessionBinder).ServerVersion == BelveNex.Plugins.SharePoint.Actions.ServerType.SPO)
+                else if ((Binder as CreateSessionBinder).ServerVersion == BelveNex.Plugins.SharePoint.Actions.ServerType.SharePointOnline)
                 {
                     (Binder as CreateSessionBinder).UserPassword = txtOnlinePassword.Password;
                     (Binder as CreateSessionBinder).ClientSecret = txtClientSecret.Password;
@@ -154,14 +154,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
                 else
                 {
-                    if ((Binder as CreateSessionBinder).WebAuthMode != BelveNex.Plugins.SharePoint.Actions.WebServiceAuthMode.Idcrl)
+                    if ((Binder as CreateSessionBinder).WebAuthMode != BelveNex.Plugins.SharePoint.Actions.WebServiceAuthMode.CurrentUser)
                         (Binder as CreateSessionBinder).UserPassword = txtPassword.Password;
                 }
-                if ((Binder as CreateSessionBinder).ProxyType != BelveNex.Plugins.SharePoint.Actions.ProxyType.NoProxy)
+                if ((Binder as CreateSessionBinder).ProxyType != BelveNex.Plugins.SharePoint.Actions.ProxyType.Default)
                 {
-                    // The proxy password is kept only for manual proxies with authentication
+                    // The proxy password is kept only for custom proxies with authentication
                     // checked, which is stricter than Load's condition.
-                    if ((Binder as CreateSessionBinder).ProxyType == BelveNex.Plugins.SharePoint.Actions.ProxyType.Manual)
+                    if ((Binder as CreateSessionBinder).ProxyType == BelveNex.Plugins.SharePoint.Actions.ProxyType.Custom)
                     {
                         if ((Binder as CreateSessionBinder).UseAuth)
                         {
@@ -202,8 +202,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 BelveNex.Plugins.SharePoint.Actions.ServerType serverType = (BelveNex.Plugins.SharePoint.Actions.ServerType)cmbVersion.SelectedValue;
                 if (serverType == BelveNex.Plugins.SharePoint.Actions.ServerType.SharePoint2010)
                 {
-                    if ((Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Basic
-                            || (Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Kerberos)
+                    if ((Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Forms
+                            || (Binder as CreateSessionBinder).ObjAuthMode == BelveNex.Plugins.SharePoint.Actions.ObjectModelAuthMode.Windows)
                     {
                         if (!ActivePane.Validate(txtUserName, !string.IsNullOrEmpty(txtUserName.Text), R.ErrorSharePointMissingUsername))
                             return false;
@@ -215,28 +215,28 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                             return false;
                     }
                 }
-                else if (serverType == BelveNex.Plugins.SharePoint.Actions.ServerType.SPO)
+                else if (serverType == BelveNex.Plugins.SharePoint.Actions.ServerType.SharePointOnline)
                 {
-                    if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.Basic)
+                    if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.UserCredentials)
                     {
                         if (!ActivePane.Validate(txtOnlineUserName, !string.IsNullOrEmpty(txtOnlineUserName.Text), R.ErrorSharePointMissingUsername))
                             return false;
                         if (!ActivePane.Validate(txtOnlinePassword, !string.IsNullOrEmpty(txtOnlinePassword.Password), R.ErrorSharePointMissingPassword))
                             return false;
                     }
-                    else if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AzureAccessToken)
+                    else if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.ClientIdAndSecret)
                     {
                         
                         if (!ActivePane.Validate(txtClientId, !string.IsNullOrEmpty(txtClientId.Text), R.ErrorMissingClientId))
                             return false;
-                        // The secret is checked only for this mode; NewAzureAccessToken below
+                        // The secret is checked only for this mode; AAD3LeggedPassword below
                         // needs just a tenant and a client id.
                         if (!ActivePane.Validate(txtClientSecret, !string.IsNullOrEmpty(txtClientSecret.Password), R.ErrorMissingClientSecret))
                             return false;
 
                     }
 
-                    else if((Binder as CreateSessionBinder).SPOAuthMode==BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.NewAzureAccessToken)
+                    else if((Binder as CreateSessionBinder).SPOAuthMode==BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AAD3LeggedPassword)
                     {
                         if (!ActivePane.Validate(txtAADTenantId, !string.IsNullOrEmpty(txtAADTenantId.Text), R.ErrorMissingTenantId))
                             return false;
@@ -244,7 +244,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                             return false;
 
                     }
-                    else if((Binder as CreateSessionBinder).SPOAuthMode==BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AzureCertificate)
+                    else if((Binder as CreateSessionBinder).SPOAuthMode==BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AAD2LeggedClientIdAndSecret)
                     {
                         if (!ActivePane.Validate(txtAADTenantId, !string.IsNullOrEmpty(txtAADTenantId.Text), R.ErrorMissingTenantId))
                             return false;
@@ -260,9 +260,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 }
                 else
                 {
-                    // Idcrl needs no user credentials; every other web-service mode needs a user
+                    // CurrentUser needs no user credentials; every other web-service mode needs a user
                     // name, a password and a domain.
-                    if ((Binder as CreateSessionBinder).WebAuthMode != BelveNex.Plugins.SharePoint.Actions.WebServiceAuthMode.Idcrl)
+                    if ((Binder as CreateSessionBinder).WebAuthMode != BelveNex.Plugins.SharePoint.Actions.WebServiceAuthMode.CurrentUser)
                     {
                         if (!ActivePane.Validate(txtUserName, !string.IsNullOrEmpty(txtUserName.Text), R.ErrorSharePointMissingUsername))
                             return false;

@@ -334,7 +334,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             // These defaults are applied to a new binder before the Connection tab is shown.
             this.ServerHostControl.Binder.Timeout = "600";
             this.ServerHostControl.Binder.ProxyPort = "808";
-            this.ServerHostControl.Binder.ServerVersion = ServerType.Online;
+            this.ServerHostControl.Binder.ServerVersion = ServerType.SharePointOnline;
         }
 
         #endregion

@@ -111,7 +111,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             try
             {
-                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Lists);
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
                 // Owner is set so the dialog stays above the designer window.
                 sharePointBrowser.Owner = (Window)this.ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);

@@ -14,7 +14,7 @@ using R = BelveNex.Resources.Plugins.SharePoint.R;
 
 namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 {
-    [ActivityPresentation(Presents = typeof(AddListItemActivity), AutowireBinder = true)]
+    [ActivityPresentationAttribute(Presents = typeof(AddListItemActivity), AutowireBinder = true)]
     public partial class AddListItemEditor : ActivityPropertyPane
     {
         //Instance
@@ -100,7 +100,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                         cell.Name = field.InternalName;
                         // The placeholder names the field type, so a required Number field starts
                         // with an "enter value" text for Number that the user must replace.
-                        cell.Value = String.Format(Resources.Plugins.SharePoint.R.EnterValue, field.Type);
+                        cell.Value = String.Format(R.EnterValue, field.Type);
                         this.fieldGridControl.DataList.Add(cell);
                     }
                 }
@@ -128,9 +128,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void LoadBrowser()
         {
-            // ListTitle mode makes the browser report both the chosen title and its fields through
+            // ListItems mode makes the browser report both the chosen title and its fields through
             // the item handler.
-            var ctrl = new BelveNex.Plugins.SharePoint.UI.Controls.SharePointTitlesBrowser(this, SharePointObject.ListTitle);
+            var ctrl = new BelveNex.Plugins.SharePoint.UI.Controls.SharePointTitlesBrowser(this, SharePointObject.ListItems);
             ctrl.Owner = this.ActionWindow;
             ctrl.sharePointBrowserCancel += sharePointBrowser_sharePointBrowserCancel;
             ctrl.sharePointBrowserHandler += sharePointBrowser_sharePointBrowserHandler;

@@ -41,15 +41,15 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = false;
 
             if (!Validate(txtGroupId, !string.IsNullOrEmpty(txtGroupId.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
 
             // Group id, user title and login name are all required, checked in that order. The
             // email box is never checked here, so an empty email is accepted.
             if (!Validate(txtTitle, !string.IsNullOrEmpty(txtTitle.Text),
-                 Resources.Plugins.SharePoint.R.ErrorSharePointMissingUserTitle)) { return; };
+                 BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingUserTitle)) { return; };
 
             if (!Validate(txtLoginName, !string.IsNullOrEmpty(txtLoginName.Text),
-               Resources.Plugins.SharePoint.R.ErrorSharePointMissingLoginName)) { return; };
+               BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingLoginName)) { return; };
 
             // Session checks come after the field checks; a failure expands the session section.
             if (!sessionCtrl.Validate())

@@ -42,7 +42,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = false;
 
             if (!Validate(txtRoleName, !string.IsNullOrEmpty(txtRoleName.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingRoleName)) { return; };
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingRoleName)) { return; };
 
             // Session validation runs after the role name check and expands its section on
             // failure.

@@ -114,7 +114,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             try
             {
-                SharePointTitlesBrowser browser = new SharePointTitlesBrowser(this, SharePointObject.TemplateType);
+                SharePointTitlesBrowser browser = new SharePointTitlesBrowser(this, SharePointObject.Site);
                 // Owning the dialog by the action window keeps it above that window while it is
                 // modal.
                 browser.Owner = (Window)ActionWindow;

@@ -43,10 +43,10 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 return;
 
             // The combo index is cast straight to the enum, so the item order in the combo must
-            // match the enum order. With nothing selected the index is -1, which is not Login, so
+            // match the enum order. With nothing selected the index is -1, which is not LoginName, so
             // the email message is shown.
             UserAlertFilter userAlert = (UserAlertFilter)cmbUserFilter.SelectedIndex;
-            if (userAlert == UserAlertFilter.Login)
+            if (userAlert == UserAlertFilter.LoginName)
             {
                 if (!Validate(txtUser, !string.IsNullOrEmpty(txtUser.Text), R.ErrorSharePointMissingLoginName))
                     return;

@@ -42,14 +42,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             // List, item ID and attachment are checked in that order; only the first missing one
             // is reported.
             if (!Validate(this.txtListTitle, !string.IsNullOrEmpty(this.txtListTitle.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
 
             // Only presence is checked; the item ID is not parsed as a number.
             if (!Validate(this.txtItemId, !string.IsNullOrEmpty(this.txtItemId.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingListItemId)) return;
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingListItemId)) return;
 
             if (!Validate(this.txtAttachment, !string.IsNullOrEmpty(this.txtAttachment.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingAttachment)) return;
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingAttachment)) return;
 
             //Validate generic session options
             if (!this.sessionCtrl.Validate())
@@ -98,7 +98,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 // Opens the list browser modally; a chosen path fills txtListTitle through the
                 // handler above.
-                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Lists);
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
                 sharePointBrowser.Owner = (Window)ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);

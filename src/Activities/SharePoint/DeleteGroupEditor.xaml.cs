@@ -41,7 +41,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = false;
 
             if (!Validate(txtGroupId, !string.IsNullOrEmpty(txtGroupId.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
 
             // Session settings are checked after the group id, so a missing id is reported first;
             // on failure the session section is expanded to show the problem.

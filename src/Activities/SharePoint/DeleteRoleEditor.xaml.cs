@@ -39,7 +39,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = false;
 
             if (!Validate(txtRoleName, !string.IsNullOrEmpty(txtRoleName.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingRoleName)) { return; };
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingRoleName)) { return; };
 
             // Checked after the role name, so the name error shows first; a failure expands the
             // session section.

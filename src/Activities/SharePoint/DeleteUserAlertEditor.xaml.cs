@@ -40,7 +40,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             // The combo index maps directly onto the enum, so the item order must match. An index
             // of -1 (nothing selected) takes the email branch.
             UserAlertFilter userAlert = (UserAlertFilter)cmbUserFilter.SelectedIndex;
-            if (userAlert == UserAlertFilter.Login)
+            if (userAlert == UserAlertFilter.LoginName)
             {
                 if (!Validate(txtUser, !string.IsNullOrEmpty(txtUser.Text), R.ErrorSharePointMissingLoginName))
                     return;

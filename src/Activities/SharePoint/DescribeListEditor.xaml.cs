@@ -42,10 +42,10 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             // List title is checked before the dataset, so with both empty only the list error
             // shows.
             if (!Validate(this.txtListTitle, !string.IsNullOrEmpty(this.txtListTitle.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
 
             if (!Validate(this.txtResultDataset, !string.IsNullOrEmpty(this.txtResultDataset.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
 
             //Validate generic session options
             if (!this.sessionCtrl.Validate())
@@ -94,7 +94,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 // Opens the list browser modally; a chosen path fills txtListTitle through the
                 // handler above.
-                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Lists);
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
                 sharePointBrowser.Owner = (Window)ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);

@@ -8,7 +8,7 @@ using BelveNex.Plugins.UI.WPF;
 using BelveNex.Plugins.UI.WPF.Controls;
 using System;
 using System.Windows;
-using Resources = BelveNex.Resources.Plugins.SharePoint.R;
+using R = BelveNex.Resources.Plugins.SharePoint.R;
 
 namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 {
@@ -44,13 +44,13 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             // including neither radio checked, checks the single-file fields.
             if (rdbMultiple.IsChecked == true)
             {
-                if (!Validate(txtRemoteFile, !String.IsNullOrEmpty(txtRemoteFile.Text), Resources.ErrorSharePointMissingRemoteFile)) return;
-                if (!Validate(txtLocalFile, !String.IsNullOrEmpty(txtLocalFile.Text), Resources.ErrorSharePointMissingLocalFile)) return;
+                if (!Validate(txtRemoteFile, !String.IsNullOrEmpty(txtRemoteFile.Text), R.ErrorSharePointMissingRemoteFile)) return;
+                if (!Validate(txtLocalFile, !String.IsNullOrEmpty(txtLocalFile.Text), R.ErrorSharePointMissingLocalFile)) return;
             }
             else
             {
-                if (!Validate(txtFileUrl, !String.IsNullOrEmpty(txtFileUrl.Text), Resources.ErrorSharePointMissingFileUrl)) return;
-                if (!Validate(txtDestination, !String.IsNullOrEmpty(txtDestination.Text), Resources.ErrorSharePointMissingDestination)) return;
+                if (!Validate(txtFileUrl, !String.IsNullOrEmpty(txtFileUrl.Text), R.ErrorSharePointMissingFileUrl)) return;
+                if (!Validate(txtDestination, !String.IsNullOrEmpty(txtDestination.Text), R.ErrorSharePointMissingDestination)) return;
             }
                 
 
@@ -88,7 +88,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             try
             {
-                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Document);
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Library);
                 sharePointBrowser.Owner = ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += sharePointBrowser_sharePointBrowserCancel;
                 sharePointBrowser.sharePointBrowserHandler += sharePointBrowser_sharePointBrowserHandler;

@@ -121,7 +121,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             try
             {
-                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.DocLibrary);
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Library);
                 sharePointBrowser.Owner = (Window)ActionWindow;
 
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);

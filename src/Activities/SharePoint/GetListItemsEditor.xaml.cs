@@ -112,7 +112,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
             try
             {
-                sharePointBrowser = new Controls.SharePointTitlesBrowser(this, SharePointObject.ListTitle);
+                sharePointBrowser = new Controls.SharePointTitlesBrowser(this, SharePointObject.List);
                 sharePointBrowser.Owner = ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new Controls.SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new Controls.SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);

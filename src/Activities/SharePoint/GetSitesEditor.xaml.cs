@@ -9,7 +9,7 @@ using R = BelveNex.Resources.Plugins.SharePoint.R;
 
 namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 {
-    [ActivityPresentation(Presents = typeof(GetSitesActivity), AutowireBinder = true)]
+    [ActivityPresentationAttribute(Presents = typeof(GetSitesActivity), AutowireBinder = true)]
     public partial class GetSitesEditor
     {
         //Instance

@@ -50,15 +50,15 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 // empty only the list error shows.
                 case 1: //All Workflows of one List
                     if (!Validate(this.txtList, !string.IsNullOrEmpty(this.txtList.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
 
                     if (!Validate(this.txtItemID, !string.IsNullOrEmpty(this.txtItemID.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingListItemId)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingListItemId)) return;
                     break;
                 // Scope 2 requires only the workflow ID, the list and item fields are not checked.
                 case 2: //One workflow instanz of one list item
                     if (!Validate(this.txtWorkflowID, !string.IsNullOrEmpty(this.txtWorkflowID.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingWorkflowID)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingWorkflowID)) return;
                     break;
                 case 0: //All from Server - no extra properties
                 // Index 0, and -1 when nothing is selected, require no scope fields.
@@ -67,7 +67,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
             // The result dataset is required in every scope.
             if (!Validate(this.txtResultDataset, !string.IsNullOrEmpty(this.txtResultDataset.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
 
             //Validate generic session options
             if (!this.sessionCtrl.Validate())
@@ -111,7 +111,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 // Opens the list browser modally; a chosen path is written into txtList by the
                 // handler below.
-                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Lists);
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
                 sharePointBrowser.Owner = (System.Windows.Window)ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);

@@ -48,7 +48,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 case 1: //Associations from List
                     if (!Validate(this.txtList, !string.IsNullOrEmpty(this.txtList.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingList)) return;
                     break;
 
                 case 0: //All Associations from Server
@@ -58,7 +58,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
             // The result dataset is required whatever type is chosen.
             if (!Validate(this.txtResultDataset, !string.IsNullOrEmpty(this.txtResultDataset.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
 
             //Validate generic session options
             if (!this.sessionCtrl.Validate())
@@ -102,7 +102,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 // Opens the list browser modally; a chosen path fills txtList through the handler
                 // above.
-                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Lists);
+                SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
                 sharePointBrowser.Owner = (System.Windows.Window)ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);

@@ -40,7 +40,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             // The cast relies on the combo items being in enum order. With no selection (-1) the
             // user is treated as an email rather than a login.
             UserAlertFilter userAlert = (UserAlertFilter)cmbUserFilter.SelectedIndex;
-            if (userAlert == UserAlertFilter.Login)
+            if (userAlert == UserAlertFilter.LoginName)
             {
                 if (!Validate(txtUser, !string.IsNullOrEmpty(txtUser.Text), R.ErrorSharePointMissingLoginName))
                     return;

@@ -11,7 +11,7 @@ using R = BelveNex.Resources.Plugins.SharePoint.R;
 
 namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 {
-    [ActivityPresentation(Presents = typeof(RemoveListItemActivity), AutowireBinder = true)]
+    [ActivityPresentationAttribute(Presents = typeof(RemoveListItemActivity), AutowireBinder = true)]
     public partial class RemoveListItemEditor
     {
         //Instance

@@ -40,7 +40,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = false;
 
             if (!Validate(txtGroupId, !string.IsNullOrEmpty(txtGroupId.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
 
             // The filter is taken from the combo box position, so the combo items must stay in the
             // same order as the UserFilter values. Index 0 maps to whichever member has value 0,
@@ -52,19 +52,19 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             if (filter == UserFilter.Id)
             {
                 if (!Validate(txtUser, !string.IsNullOrEmpty(txtUser.Text),
-                    Resources.Plugins.SharePoint.R.ErrorSharePointMissingUserId)) { return; };
+                    BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingUserId)) { return; };
             }
             else if (filter == UserFilter.Email)
             {
                 if (!Validate(txtUser, !string.IsNullOrEmpty(txtUser.Text),
-                    Resources.Plugins.SharePoint.R.ErrorSharePointMissingUserEmail)) { return; };
+                    BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingUserEmail)) { return; };
             }
             else
             {
                 // Every filter value other than Id and Email, including an unmatched index, is
                 // treated as a login name.
                 if (!Validate(txtUser, !string.IsNullOrEmpty(txtUser.Text),
-                    Resources.Plugins.SharePoint.R.ErrorSharePointMissingLoginName)) { return; };
+                    BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingLoginName)) { return; };
             }
 
             // Validated after the user fields; a failure expands the session section.

@@ -37,14 +37,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             // Query, dataset and row limit are checked in this order; only the first missing one
             // is reported.
             if (!Validate(this.txtQuery, !string.IsNullOrEmpty(this.txtQuery.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingSearchQuery)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingSearchQuery)) return;
 
             if (!Validate(this.txtResultDataset, !string.IsNullOrEmpty(this.txtResultDataset.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingDataset)) return;
 
             // Only presence is checked; a non-numeric row limit passes this check.
             if (!Validate(this.txtRowLimit, !string.IsNullOrEmpty(this.txtRowLimit.Text),
-                        Resources.Plugins.SharePoint.R.ErrorSharePointMissingRowLimit)) return;
+                        BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingRowLimit)) return;
 
             //Validate generic session options
             if (!this.sessionCtrl.Validate())

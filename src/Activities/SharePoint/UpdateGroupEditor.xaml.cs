@@ -40,14 +40,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = false;
 
             if (!Validate(txtGroupId, !string.IsNullOrEmpty(txtGroupId.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupId)) { return; };
 
             // The title is required only when the description is empty, so a step that supplies
             // just a description still passes. If both are empty the title error is shown.
             if (string.IsNullOrEmpty(txtDescription.Text))
             {
                 if (!Validate(txtTitle, !string.IsNullOrEmpty(txtTitle.Text),
-                Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupTitle)) { return; };
+                BelveNex.Resources.Plugins.SharePoint.R.ErrorSharePointMissingGroupTitle)) { return; };
             }
 
             // Checked last, so field errors take priority; a failure expands the session section.

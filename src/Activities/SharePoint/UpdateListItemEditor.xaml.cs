@@ -13,7 +13,7 @@ using R = BelveNex.Resources.Plugins.SharePoint.R;
 
 namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 {
-    [ActivityPresentation(Presents = typeof(UpdateListItemActivity), AutowireBinder = true)]
+    [ActivityPresentationAttribute(Presents = typeof(UpdateListItemActivity), AutowireBinder = true)]
     public partial class UpdateListItemEditor : ActivityPropertyPane
     {
         //Instance
@@ -79,7 +79,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             try
             {
-                var ctrl = new BelveNex.Plugins.SharePoint.UI.Controls.SharePointTitlesBrowser(this, SharePointObject.ListTitle);
+                var ctrl = new BelveNex.Plugins.SharePoint.UI.Controls.SharePointTitlesBrowser(this, SharePointObject.ListItems);
                 ctrl.Owner = this.ActionWindow;
                 ctrl.sharePointBrowserCancel += sharePointBrowser_sharePointBrowserCancel;
                 ctrl.sharePointBrowserHandler += sharePointBrowser_sharePointBrowserHandler;

@@ -19,9 +19,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         public ColumnDataGrid()
         {
             InitializeComponent();
-            // The grid is bound to this same list instance, so DataList must be changed in place,
-            // never replaced.
-            dataGrid.ItemsSource = DataList;
+            DataList = new ObservableCollection<CellDataConstruct>();
         }
 
         public ActivityPropertyPane ParentPropertyPane { get; set; }
@@ -41,7 +39,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             }
         }
 
-        public ObservableCollection<CellDataConstruct> DataList = new ObservableCollection<CellDataConstruct>();
+        /// <summary>
+        /// The rows the grid shows, edits, resets and deletes; the editor hands over its binder's list.
+        /// </summary>
+        public ObservableCollection<CellDataConstruct> DataList
+        {
+            get { return dataGrid.ItemsSource as ObservableCollection<CellDataConstruct>; }
+            set { dataGrid.ItemsSource = value; }
+        }
 
         /// <summary>
         /// Populates the column list.

@@ -17,14 +17,18 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         public ActivityPropertyPane ParentPropertyPane { get; set; }
 
         /// <summary>
-        /// This is the grid's live item source. Callers must change this same instance, because
-        /// replacing the field does not rebind the grid.
+        /// The grid's live item source: the rows it shows, edits and deletes. The editor hands over
+        /// its binder's list.
         /// </summary>
-        public ObservableCollection<ColumnConstruct> FieldList = new ObservableCollection<ColumnConstruct>();
+        public ObservableCollection<ColumnConstruct> FieldList
+        {
+            get { return dataGrid.ItemsSource as ObservableCollection<ColumnConstruct>; }
+            set { dataGrid.ItemsSource = value; }
+        }
         public FieldDataGrid()
         {
             InitializeComponent();
-            dataGrid.ItemsSource = FieldList;
+            FieldList = new ObservableCollection<ColumnConstruct>();
         }
 
         private void OnDeleteExecuted(object sender, ExecutedRoutedEventArgs e)

@@ -24,7 +24,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             }
             set
             {
-                if (_MetatagList != value) _MetatagList = value;
+                if (_MetatagList != value) dataGrid.ItemsSource = _MetatagList = value;
             }
         }
 
@@ -33,8 +33,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         public MetatagDataGrid()
         {
             InitializeComponent();
-            // The grid holds this instance; if MetatagList is later given a new collection, the
-            // grid keeps showing the old one.
+            // The grid shows this instance until the editor hands over its binder's list.
             dataGrid.ItemsSource = MetatagList;
         }
 

@@ -56,6 +56,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             Keyboard.Focus((IInputElement)this.sessionTab.SelectedItem);
         }
 
+        void sessionTab_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            // The tab picked sets the provider: index 0 (host details) is Utility, index 1 an
+            // existing session. Combo boxes inside the tabs raise this event too; they are skipped.
+            if (e.Source == this.sessionTab && Binder != null)
+                Binder.ProviderType = (BelveNex.Plugins.SharePoint.Actions.Provider)this.sessionTab.SelectedIndex;
+        }
+
 
         /// <summary>
         /// Adds the key shortcuts "Alt H" and "Alt S" to this UserControl.
@@ -80,10 +88,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
         /// <summary>
         /// The password boxes have no binding in the XAML, so Load and Save copy their values by
-        /// hand; all other fields bind directly to the binder.
+        /// hand; all other fields bind directly to the binder. Load also shows the tab of the
+        /// stored ProviderType.
         /// </summary>
         public void Load()
         {
+            this.sessionTab.SelectedIndex = (int)Binder.ProviderType;
             // The Utility provider requires the binder to be a CreateSessionBinder, since every
             // cast below is dereferenced without a null check.
             if (Binder.ProviderType==BelveNex.Plugins.SharePoint.Actions.Provider.Utility)

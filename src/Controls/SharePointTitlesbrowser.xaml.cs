@@ -498,10 +498,10 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         private void btnSelect_Click(object sender, RoutedEventArgs e)
         {
             Cursor = Cursors.Wait;
-            // For ListItems, the chosen list's columns go out through
+            // For ListItems and Files, the chosen list's or library's columns go out through
             // sharePointBrowserItemsHandler first. The name follows in SharePointBrowserData,
             // which also raises the close event.
-            if (ObjType == SharePointObject.ListItems)
+            if (ObjType == SharePointObject.ListItems || ObjType == SharePointObject.Files)
             {
                 ItemConstruct item = sharepointLibraryORList.SelectedItems[0] as ItemConstruct;
                 List<FieldConstruct> items = GetFields(item.Name);
@@ -534,8 +534,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         }
 
         /// <summary>
-        /// List and ListItems both request non-library constructs; Library requests libraries. Any
-        /// other object type, or an error, gives an empty list.
+        /// List and ListItems both request non-library constructs; Library and Files request
+        /// libraries. Any other object type, or an error, gives an empty list.
         /// </summary>
         private List<ItemConstruct> GetConstructs(SharePointObject objectType, string listTitle)
         {
@@ -544,7 +544,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             {
                 if (objectType == SharePointObject.List || objectType == SharePointObject.ListItems)       
                     titles = sharePointClient.GetConstructs(false);
-                else if (objectType == SharePointObject.Library)
+                else if (objectType == SharePointObject.Library || objectType == SharePointObject.Files)
                     titles = sharePointClient.GetConstructs(true);
                 else if (objectType == SharePointObject.Site)
                     titles = sharePointClient.GetSiteTemplateConstruct();
@@ -561,7 +561,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                     {
                         var title = new ItemConstruct();
                         title.Name = w.Name;
-                        title.Description = title.Description;
+                        title.Description = w.Description;
                         titles.Add(title);
                     }                    
                 }

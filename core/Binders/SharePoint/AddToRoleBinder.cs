@@ -7,7 +7,7 @@ namespace BelveNex.Plugins.SharePoint.Binders.SharePoint
         public string ListTitle { get; set; }
         public string ItemId { get; set; }
         public string RoleName { get; set; }
-        public bool User { get; set; }
+        public bool User { get; set; } = true;
         public bool Group { get; set; }
         public string Add { get; set; }
         public bool BreakRoleInheritance { get; set; }

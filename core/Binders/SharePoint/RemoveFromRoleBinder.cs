@@ -6,7 +6,7 @@ namespace BelveNex.Plugins.SharePoint.Binders.SharePoint
         public int AddTo { get; set; }
         public string ListTitle { get; set; }
         public string ItemId { get; set; }
-        public bool User { get; set; }
+        public bool User { get; set; } = true;
         public bool Group { get; set; }
         public string Add { get; set; }
     }

@@ -61,10 +61,10 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         void AddListItemEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             var parms = args.Parameters;
-            // The grid shows the binder's own DataList, so rows added here are the ones saved with
-            // the activity; this assumes DataContext already holds an AddListItemBinder when the
-            // activity changes.
-            this.fieldGridControl.dataGrid.ItemsSource = Binder.DataList;
+            // The grid works on the binder's own DataList, so rows added, prefilled or deleted here
+            // are the ones saved with the activity; this assumes DataContext already holds an
+            // AddListItemBinder when the activity changes.
+            this.fieldGridControl.DataList = Binder.DataList;
             this.sessionCtrl.Load();
             this.expList.IsExpanded = true;
         }

@@ -69,9 +69,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
           AmlParam parameters = args.Parameters;
 
-          // Binds the grid to the binder's field list on every change; Binder is the DataContext,
+          // Hands the grid the binder's field list on every change; Binder is the DataContext,
           // and this line needs it to be a CreateListBinder.
-          fieldGridControl.dataGrid.ItemsSource = Binder.FieldList;
+          fieldGridControl.FieldList = Binder.FieldList;
 
           // Loads the session settings after the grid is bound, then opens the list section.
           sessionCtrl.Load();

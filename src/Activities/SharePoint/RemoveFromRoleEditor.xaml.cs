@@ -72,14 +72,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             if (this.rdbGroup.IsChecked == true)
             {
                 if (!base.Validate(this.txtAdd, !string.IsNullOrEmpty(this.txtAdd.Text),
-                                                R.ErrorSharePointMissingUserLogin))
+                                                R.ErrorSharePointMissingGroupId))
                     return;
             }
 
             if (this.rdbUser.IsChecked == true)
             {
                 if (!base.Validate(this.txtAdd, !string.IsNullOrEmpty(this.txtAdd.Text),
-                                                R.ErrorSharePointMissingGroupId))
+                                                R.ErrorSharePointMissingUserLogin))
                     return;
             }
 
@@ -132,7 +132,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             try
             {
-                SharePointTitlesBrowser frm = new SharePointTitlesBrowser(this, SharePointObject.Site);
+                SharePointTitlesBrowser frm = new SharePointTitlesBrowser(this, SharePointObject.List);
                 // Owning the dialog to the action window keeps it above that window; ShowDialog
                 // blocks until the browser closes.
                 frm.Owner = this.ActionWindow;

@@ -73,9 +73,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
           AmlParam parameters = args.Parameters;
 
-          // Binds the grid to the binder's field list on every change; Binder must be an
+          // Hands the grid the binder's field list on every change; Binder must be an
           // UpdateListBinder here.
-          fieldGridControl.dataGrid.ItemsSource = Binder.FieldList;
+          fieldGridControl.FieldList = Binder.FieldList;
 
           sessionCtrl.Load();
           expList.IsExpanded = true;

@@ -58,9 +58,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         void UpdateListItemEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             var parms = args.Parameters;
-            // The grid is bound to the binder's DataList so edited cells are saved with the
-            // activity; this relies on DataContext being an UpdateListItemBinder at this point.
-            this.fieldGridControl.dataGrid.ItemsSource = Binder.DataList;
+            // The grid works on the binder's DataList so edited, reset and deleted rows are saved
+            // with the activity; this relies on DataContext being an UpdateListItemBinder here.
+            this.fieldGridControl.DataList = Binder.DataList;
             this.sessionCtrl.Load();
             this.expListItem.IsExpanded = true;
         }

@@ -53,7 +53,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 return;
 
             // New name is required only when neither an order nor a permission set is given, since
-            // either of those alone already describes a change.
+            // either of those alone already describes a change. The combo's choice is copied first,
+            // so the check sees the permissions as they are now.
+            this.Binder.Permission = this.ChkCmbBoxControl.Save();
             if (string.IsNullOrEmpty(this.txtOrder.Text) && string.IsNullOrEmpty(this.Binder.Permission))
             {
                 if (!base.Validate(this.txtNewName, !string.IsNullOrEmpty(this.txtNewName.Text), R.ErrorSharePointMissingNewName))

@@ -82,20 +82,13 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         }
 
         /// <summary>
-        /// The metatag list is cleared and rebuilt from the grid so removed rows do not survive.
-        /// Binder.Save runs last, after the session and the rebuilt list are stored.
+        /// The metatag grid works on Binder.MetatagList itself. Binder.Save runs last, after the
+        /// session is stored.
         /// </summary>
         private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // save session data
             sessionCtrl.Save();
-            
-            //save metatag data
-            Binder.MetatagList.Clear();
-            foreach (MetatagConstruct ctf in metatagGridControl.MetatagList)
-            {
-                Binder.MetatagList.Add(ctf);
-            }
             
             Binder.Save(args.Parameters, this);
         }
@@ -108,15 +101,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             //load session data
             sessionCtrl.Load();
 
-            //load metatag data
-            if (Binder.MetatagList.Count > 0) {
-                // The grid is replaced only when stored metatags exist. With none stored, it keeps
-                // its current rows.
-                metatagGridControl.Reset();
-                foreach (MetatagConstruct ctf in Binder.MetatagList) {
-                    metatagGridControl.MetatagList.Add(ctf);
-                }
-            }
+            //the grid edits the binder's metatag list
+            metatagGridControl.MetatagList = Binder.MetatagList;
             expSite.IsExpanded = true;
         }
         private void txtRemoteFile_FileBrowserButtonClicked(object sender, FileBrowserButtonClickedEventArgs args)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using BelveNex.Plugins;
 using BelveNex.Plugins.SharePoint.Actions;
@@ -81,6 +82,23 @@ namespace BelveNex.Plugins.SharePoint.Tests
             empty.Load(AmPluginComponent.CreateParam("<AddListItem ServerVersion=\"sharepoint2010\" />"), null);
             Assert.Single(empty.DataList);
             Assert.Equal(ServerType.SharePoint2010, empty.ServerVersion);
+        }
+
+        [Fact]
+        public void LoadingAndSettingInCodeTellBoundControlsWhatChanged()
+        {
+            var binder = new CreateSessionBinder { SiteName = "Intranet" };
+            var changed = new List<string>();
+            binder.PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            binder.Load(AmPluginComponent.CreateParam("<CreateSession SiteName=\"Intranet\" ServerVersion=\"SharePointOnline\" Timeout=\"30\" />"), null);
+            Assert.Contains("ServerVersion", changed);
+            Assert.Contains("Timeout", changed);
+            Assert.DoesNotContain("SiteName", changed);
+
+            changed.Clear();
+            binder.ProxyPort = "808";
+            Assert.Equal(new[] { "ProxyPort" }, changed);
         }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -12,9 +13,18 @@ namespace BelveNex.Plugins.SharePoint.Binders
     /// Holds an activity's settings for its pane. Every public property with a getter and a setter is
     /// one value of the activity's parameter, under its own name; a get-only list property is one list
     /// of rows, each row the public properties of its item. [XmlIgnore] keeps a property out.
+    /// A property that changes, set by Load or in code, tells the controls bound to it: the build weaves
+    /// the notification into every property of the binders (PropertyChanged.Fody).
     /// </summary>
-    public abstract class ActivityBinder
+    public abstract class ActivityBinder : INotifyPropertyChanged
     {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        protected void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
         /// <summary>Reads the binder's values from the parameter; values the parameter lacks stay as they are.</summary>
         public virtual void Load(AmlParam param, object pane)
         {

@@ -646,15 +646,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                         string folderName = myStack.Pop() as string;
 
                         // The stack holds every folder entered, including the one shown, so the
-                        // top usually equals the current directory. When it does, a second pop is
-                        // needed to reach the parent; otherwise the popped entry is itself the
-                        // parent.
+                        // top usually equals the current directory. When it does, the parent is the
+                        // next entry, which stays on the stack as the folder now shown; otherwise
+                        // the popped entry is itself the parent.
                         if (txtCurrentDirectory.Text.Equals(folderName, StringComparison.InvariantCultureIgnoreCase))
                         {
-                            // With no deeper entry left, an empty directory means the library
-                            // root.
+                            // With no entry left, an empty directory means the library root.
                             if (myStack.Count > 0)
-                                txtCurrentDirectory.Text = myStack.Pop() as string;
+                                txtCurrentDirectory.Text = myStack.Peek() as string;
                             else
                                 txtCurrentDirectory.Text = string.Empty;
                         }

@@ -100,7 +100,7 @@ namespace BelveNex.Plugins.SharePoint.Tests
         [InlineData(ServerType.SharePoint2010, "wrong", false)]
         [InlineData(ServerType.SharePointOnline, "pw", true)]
         [InlineData(ServerType.SharePointOnline, "wrong", false)]
-        public void Sign_in_is_accepted_or_refused(ServerType version, string password, bool accepted)
+        public void SignInIsAcceptedOrRefused(ServerType version, string password, bool accepted)
         {
             ISharePoint client = Client(version, password);
             if (accepted) client.ValidateSessionAuthentication();
@@ -110,7 +110,7 @@ namespace BelveNex.Plugins.SharePoint.Tests
         [Theory]
         [InlineData(ServerType.SharePoint2007)]
         [InlineData(ServerType.SharePoint2010)]
-        public void Lists_libraries_columns_templates_and_workflows(ServerType version)
+        public void ListsLibrariesColumnsTemplatesAndWorkflows(ServerType version)
         {
             ISharePoint client = Client(version);
 
@@ -131,7 +131,7 @@ namespace BelveNex.Plugins.SharePoint.Tests
         [Theory]
         [InlineData(ServerType.SharePoint2007)]
         [InlineData(ServerType.SharePoint2010)]
-        public void A_library_root_and_a_subfolder(ServerType version)
+        public void ALibraryRootAndASubfolder(ServerType version)
         {
             ISharePoint client = Client(version);
 
@@ -149,7 +149,7 @@ namespace BelveNex.Plugins.SharePoint.Tests
         [InlineData(SharePointOnlineAuthMode.AAD2LeggedClientIdAndSecret, "other-cert-app", "contoso", false)]
         [InlineData(SharePointOnlineAuthMode.AAD3LeggedPassword, "public-app", "contoso", true)]
         [InlineData(SharePointOnlineAuthMode.AAD3LeggedPassword, "public-app", "fabrikam", false)]
-        public void App_only_sign_in_gets_a_token(SharePointOnlineAuthMode mode, string clientId, string secretOrTenant, bool accepted)
+        public void AppOnlySignInGetsAToken(SharePointOnlineAuthMode mode, string clientId, string secretOrTenant, bool accepted)
         {
             bool secret = mode == SharePointOnlineAuthMode.ClientIdAndSecret;
             ISharePoint client = Client(new ServerConstruct

@@ -1,12 +1,13 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Security.Cryptography.X509Certificates;
 using BelveNex.Plugins.SharePoint.Actions;
 using BelveNex.Plugins.SharePoint.Constructs;
 
 namespace BelveNex.Plugins.SharePoint.Client
 {
-    /// <summary>The HTTP side both clients share: credentials, proxy, timeout, certificate check and error messages.</summary>
+    /// <summary>The HTTP side both clients share: credentials, proxy, timeout, certificate check, client certificate and error messages.</summary>
     internal sealed class Connection
     {
         internal Connection(ServerConstruct server)
@@ -36,6 +37,12 @@ namespace BelveNex.Plugins.SharePoint.Client
             }
 
             if (server.IgnoreServerCertificate) handler.ServerCertificateCustomValidationCallback = (message, certificate, chain, errors) => true;
+            // The client certificate file, presented when the site asks for one.
+            if (!string.IsNullOrEmpty(server.Certificate))
+            {
+                handler.ClientCertificateOptions = ClientCertificateOption.Manual;
+                handler.ClientCertificates.Add(new X509Certificate2(server.Certificate));
+            }
 
             Http = new HttpClient(handler);
             if (server.Timeout > 0) Http.Timeout = TimeSpan.FromSeconds(server.Timeout);

@@ -123,6 +123,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             }
             subKey.SetValue("Height", this.Height);
             subKey.SetValue("Width", this.Width);
+            subKey.Close();
         }
 
         private void SetHeightAndWidth()
@@ -136,6 +137,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
             object h = subKey.GetValue("Height");
             object w = subKey.GetValue("Width");
+            subKey.Close();
 
             // The stored size is applied only when both values exist. The values are read as
             // strings and converted, so the result depends on the current culture's number format.
@@ -164,6 +166,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             {
                 cboConnections.Items.Add(name);
             }
+            subKey.Close();
         }
 
         /// <summary>
@@ -213,12 +216,10 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
         private void GetSharePointDocumentsList()
         {
+            // Earlier rows are cleared first, so they never stay beside the fetched items.
+            SharePointDataCollection.Clear();
             if (cmbDocLibraryTitle.Items.Count > 0)
             {
-                // The list is only cleared when a library exists. With no libraries, earlier rows
-                // stay and fetched items are added to them.
-                SharePointDataCollection.Clear();
-
                 if (ShowAllFiles)
                 {
                     var all = new ItemConstruct();
@@ -233,7 +234,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             }
 
             // A null title and an empty directory are passed through unchanged. The client decides
-            // what they mean, and GetItems turns any failure into a message and an empty list.
+            // what they mean, and GetItems turns any failure into a message and an empty list;
+            // with no client (no stored connection data) the list is empty.
             string title = cmbDocLibraryTitle.SelectedValue as string;
 
             List<ItemConstruct> dataList = GetItems(title, txtCurrentDirectory.Text);
@@ -261,6 +263,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 tagline = (string)subKey.GetValue("Tagline");
             else
                 tagline = string.Empty;
+            subKey.Close();
             // Only non-blank values are decrypted; a missing value comes back as an empty string
             // and callers skip loading.
             if (!string.IsNullOrWhiteSpace(tagline))
@@ -292,6 +295,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 tagline = ActivityPane.Encrypt(tagline);
 
             subKey.SetValue("Tagline", tagline);
+            subKey.Close();
         }
 
         //You will enable or disable the sharepoint site connection new, edit, delete button,
@@ -413,6 +417,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                     listViewPanel.IsEnabled = true;
                     cboConnections.IsEnabled = false;
 
+                    // The libraries of an earlier connection go, so none stay listed without data.
+                    cmbDocLibraryTitle.ItemsSource = null;
                     string tagline = GetSharePointTagline();
 
                     // With no stored tagline, no binder or client is created.
@@ -554,6 +560,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
             if (subKey != null)
             {
+                subKey.Close();
                 // The whole tree is removed, including any values and subkeys beneath the
                 // connection.
                 Registry.CurrentUser.DeleteSubKeyTree(InfoManager.GetSharePointConnectionRegistryPath() + cboConnections.Text);
@@ -702,7 +709,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
             try
             {
-                items = sharePointClient.GetAllItems(library, subfolderPath);
+                if (sharePointClient != null)
+                    items = sharePointClient.GetAllItems(library, subfolderPath);
             }
             catch (Exception ex)
             {

@@ -101,6 +101,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
             uiKey.SetValue("Height", Height);
             uiKey.SetValue("Width", Width);
+            uiKey.Close();
         }
 
         /// <summary>
@@ -117,6 +118,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
             var heightKey = uiKey.GetValue("Height");
             var widthKey = uiKey.GetValue("Width");
+            uiKey.Close();
             if (heightKey != null && widthKey != null)
             {
                 var height = Convert.ToDouble(heightKey.ToString());
@@ -141,6 +143,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             }
 
             string[] keyNames = uiKey.GetSubKeyNames();
+            uiKey.Close();
 
             foreach (string keyName in keyNames)
             {
@@ -197,10 +200,10 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
         private void GetSharePointLists()
         {
-            // An empty result leaves the previous items in place.
+            // The previous items go first, so an empty result shows an empty list.
+            SharePointCollection.Clear();
             if (Titles.Count > 0)
             {
-                SharePointCollection.Clear();
                 foreach (ItemConstruct title in Titles)
                 {
                     ItemConstruct item = new ItemConstruct
@@ -230,6 +233,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
             if (uiKey.GetValue("Tagline") != null) tagline = (string)uiKey.GetValue("Tagline");
             else tagline = string.Empty;
+            uiKey.Close();
             // Only nonblank values are decrypted, matching SaveSharePointTagline, which only
             // encrypts nonblank ones.
             if (!string.IsNullOrWhiteSpace(tagline)) tagline = ActivityPane.Decrypt(tagline);
@@ -254,6 +258,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
             if (!string.IsNullOrWhiteSpace(tagline)) tagline = ActivityPane.Encrypt(tagline);
             uiKey.SetValue("Tagline", tagline);
+            uiKey.Close();
         }
 
         private void ChangeColumnState(bool enabled)
@@ -330,6 +335,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                     btnDelete.IsEnabled = false;
                     listViewPanel.IsEnabled = true;
                     cboConnections.IsEnabled = false;
+                    // With no stored tagline nothing is fetched, and the list shows empty.
+                    Titles = new List<ItemConstruct>();
                     string tagline = GetSharePointTagline();
                     if (!string.IsNullOrEmpty(tagline))
                     {
@@ -441,6 +448,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             var uiKey = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(InfoManager.GetSharePointConnectionRegistryPath() + cboConnections.Text);
             if (uiKey != null)
             {
+                uiKey.Close();
                 Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(InfoManager.GetSharePointConnectionRegistryPath() + cboConnections.Text);
             }
             GetSiteNames();

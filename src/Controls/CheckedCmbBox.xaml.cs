@@ -185,6 +185,13 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                         PopulateCmbBoxText();
                     }
                 }
+                else
+                {
+                    // Empty text clears what an earlier load left, so Save then returns nothing.
+                    TextCollection.Clear();
+                    EnumCollection.Clear();
+                    CmbBoxText = string.Empty;
+                }
             }
             catch
             { }

@@ -121,11 +121,11 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 			}
 			else if (Binder.ServerVersion == ServerType.SharePointOnline)
 			{               
-                // Unlike Load, this copies all three online secret boxes whatever mode is chosen.
-                // A box that Load left empty overwrites the stored value with its current text.
-                Binder.UserPassword = txtOnlinePassword.Password;
-                Binder.ClientSecret = txtClientSecret.Password;
-                Binder.AADCertificatePassword = txtAADCertificatePassword.Password;
+                // As in Load, only the secret box of the chosen mode is copied, so the stored
+                // secrets of the other modes are kept.
+                if (Binder.SPOAuthMode == SharePointOnlineAuthMode.UserCredentials)					Binder.UserPassword = txtOnlinePassword.Password;
+                else if (Binder.SPOAuthMode == SharePointOnlineAuthMode.ClientIdAndSecret)					Binder.ClientSecret = txtClientSecret.Password;
+                else if (Binder.SPOAuthMode == SharePointOnlineAuthMode.AAD2LeggedClientIdAndSecret)					Binder.AADCertificatePassword = txtAADCertificatePassword.Password;
             }
 			else
 			{

@@ -156,9 +156,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 }
                 else if ((Binder as CreateSessionBinder).ServerVersion == BelveNex.Plugins.SharePoint.Actions.ServerType.SharePointOnline)
                 {
-                    (Binder as CreateSessionBinder).UserPassword = txtOnlinePassword.Password;
-                    (Binder as CreateSessionBinder).ClientSecret = txtClientSecret.Password;
-                    (Binder as CreateSessionBinder).AADCertificatePassword = txtAADCertificatePassword.Password;
+                    // Only the secret box of the current online mode is written back, as Load
+                    // filled only that one; the other stored secrets are kept.
+                    if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.UserCredentials)
+                        (Binder as CreateSessionBinder).UserPassword = txtOnlinePassword.Password;
+                    else if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.ClientIdAndSecret)
+                        (Binder as CreateSessionBinder).ClientSecret = txtClientSecret.Password;
+                    else if ((Binder as CreateSessionBinder).SPOAuthMode == BelveNex.Plugins.SharePoint.Actions.SharePointOnlineAuthMode.AAD2LeggedClientIdAndSecret)
+                        (Binder as CreateSessionBinder).AADCertificatePassword = txtAADCertificatePassword.Password;
                 }
 
 

@@ -74,9 +74,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Converter
         /// <returns>Parameter after conversion.</returns>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // Relies on Items having been read first to build mDisplayValues; before that the
-            // field is null and this throws. A hidden value has no entry, and the typed dictionary
-            // throws for a missing key.
+            // Builds the lookups from Type when Items has not been read yet. A hidden value has no
+            // entry, and the typed dictionary throws for a missing key.
+            if (mDisplayValues == null) InitializeDisplayNames();
             return mDisplayValues[value];
         }
 
@@ -91,6 +91,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Converter
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             // Looks up by exact label text, so a case or spacing difference finds no entry.
+            if (mReverseValues == null) InitializeDisplayNames();
             return mReverseValues[value];
         }
 

@@ -29,13 +29,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint {
 
         /// <summary>
         /// Starts invalid; source then destination must be non-empty before the session is checked.
-        /// Both use the same missing-address message, so the highlighted box shows which one is
-        /// empty.
+        /// Each empty box gets the message that names it.
         /// </summary>
         void CopyFileEditor_ActivityValidating(object sender, ActivityValidateEventArgs args) {
             args.IsValid = false;
             if (!Validate(txtFileUrl, !string.IsNullOrEmpty(txtFileUrl.Text), ResSharePoint.ErrorSharePointMissingFileUrl)) return;
-            if (!Validate(txtDestination, !string.IsNullOrEmpty(txtDestination.Text), ResSharePoint.ErrorSharePointMissingFileUrl)) return;
+            if (!Validate(txtDestination, !string.IsNullOrEmpty(txtDestination.Text), ResSharePoint.ErrorSharePointMissingDestination)) return;
             if (!sessionCtrl.Validate())
             {
                 // Expands the session section so its failing field is visible.

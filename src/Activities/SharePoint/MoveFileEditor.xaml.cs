@@ -68,7 +68,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             if (!Validate(txtFileUrl, !string.IsNullOrEmpty(txtFileUrl.Text), R.ErrorSharePointMissingFileUrl)) return;
             // Both the source and the destination must be non-empty. Null and "" are both
             // rejected, but whitespace passes.
-            if (!Validate(txtDestination, !string.IsNullOrEmpty(txtDestination.Text), R.ErrorSharePointMissingFileUrl)) return;
+            if (!Validate(txtDestination, !string.IsNullOrEmpty(txtDestination.Text), R.ErrorSharePointMissingDestination)) return;
 
             // Validating the common control
             if (!sessionCtrl.Validate())

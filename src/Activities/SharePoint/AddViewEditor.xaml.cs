@@ -25,9 +25,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             InitializeComponent();
             sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(AddViewEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(AddViewEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(AddViewEditor_ActivityValidating);
         }
 
         public new AddViewBinder Binder
@@ -46,7 +46,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// List, view, columns and row limit are required; the default-view check box and the query
         /// may stay empty.
         /// </summary>
-        private void GetSitesEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
+        private void AddViewEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = false;
 
@@ -72,7 +72,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
+        private void AddViewEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
         {
             // Session settings are saved first, then the binder stores the parameters for this
             // pane.
@@ -81,7 +81,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
+        private void AddViewEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
         {
             // Sets the DataContext as well, so the controls bind to this binder; a binder of
             // another type leaves it null.

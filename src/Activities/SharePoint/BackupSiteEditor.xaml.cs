@@ -24,9 +24,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(BackupSiteEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(BackupSiteEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(BackupSiteEditor_ActivityValidating);
         }
 
         public new BackupSiteBinder Binder
@@ -41,7 +41,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
         }
 
-        private void GetSitesEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
+        private void BackupSiteEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = false;
 
@@ -55,13 +55,13 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
+        private void BackupSiteEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
         {
             // Depends on Binder having been set by the changed handler before the first save.
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
+        private void BackupSiteEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
         {
             // Assigning Binder replaces the DataContext that the fields bind to.
             Binder = args.Binder as BackupSiteBinder;

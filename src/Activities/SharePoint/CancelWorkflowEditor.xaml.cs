@@ -23,9 +23,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             InitializeComponent();
             sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(CancelWorkflowEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(CancelWorkflowEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(CancelWorkflowEditor_ActivityValidating);
         }
 
         public new CancelWorkflowBinder Binder
@@ -43,7 +43,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// <summary>
         /// Only the instance ID and the session settings are required here.
         /// </summary>
-        private void GetSitesEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
+        private void CancelWorkflowEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = false;
 
@@ -59,7 +59,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
+        private void CancelWorkflowEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
         {
             // Session settings are saved before the binder writes the parameters.
             sessionCtrl.Save();
@@ -69,7 +69,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
+        private void CancelWorkflowEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
         {
             // The cast yields null for any other binder type, so Binder must be set here before
             // Save is reached.

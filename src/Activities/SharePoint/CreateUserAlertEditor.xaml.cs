@@ -22,9 +22,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
 
-            ActivityChanged += GetSitesEditor_ActivityChanged;
-            ActivityChanging += GetSitesEditor_ActivityChanging;
-            ActivityValidating += GetSitesEditor_ActivityValidating;
+            ActivityChanged += CreateUserAlertEditor_ActivityChanged;
+            ActivityChanging += CreateUserAlertEditor_ActivityChanging;
+            ActivityValidating += CreateUserAlertEditor_ActivityValidating;
         }
 
         public new CreateUserAlertBinder Binder
@@ -33,7 +33,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { DataContext = value; }
         }
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void CreateUserAlertEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so that every early return below leaves the step rejected. Only
             // reaching the end marks it valid.
@@ -69,12 +69,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void CreateUserAlertEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void CreateUserAlertEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // If args.Binder is another type this sets null, and the Save in ActivityChanging
             // would then throw.

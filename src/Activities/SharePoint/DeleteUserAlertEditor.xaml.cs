@@ -18,9 +18,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
 
-            ActivityChanged += GetSitesEditor_ActivityChanged;
-            ActivityChanging += GetSitesEditor_ActivityChanging;
-            ActivityValidating += GetSitesEditor_ActivityValidating;
+            ActivityChanged += DeleteUserAlertEditor_ActivityChanged;
+            ActivityChanging += DeleteUserAlertEditor_ActivityChanging;
+            ActivityValidating += DeleteUserAlertEditor_ActivityValidating;
         }
 
         public new DeleteUserAlertBinder Binder
@@ -29,7 +29,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { DataContext = value; }
         }
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void DeleteUserAlertEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so any early return leaves the step rejected.
             args.IsValid = false;
@@ -60,12 +60,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void DeleteUserAlertEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void DeleteUserAlertEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // A binder of another type gives null here, and Save would then fail.
             Binder = args.Binder as DeleteUserAlertBinder;

@@ -20,9 +20,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             this.InitializeComponent();
             sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(DeleteViewEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(DeleteViewEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(DeleteViewEditor_ActivityValidating);
         }
 
         public DeleteViewBinder Binder
@@ -36,7 +36,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 this.DataContext = value;
             }
         }
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void DeleteViewEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so every early return below rejects the step, and only reaching the
             // end accepts it.
@@ -52,12 +52,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
             args.IsValid = true;
         }
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void DeleteViewEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             this.sessionCtrl.Save();
             this.Binder.Save(args.Parameters, this);
         }
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void DeleteViewEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // The as cast leaves Binder null when args.Binder is of another type.
             this.Binder = args.Binder as DeleteViewBinder;

@@ -22,9 +22,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             InitializeComponent();
 
             this.sessionCtrl.ActivePane = this;
-            ActivityChanged += new ActivityChangedEventHandler(GetListItemsEditor_ActivityChanged);
-            ActivityChanging += new ActivityChangingEventHandler(GetListItemsEditor_ActivityChanging);
-            ActivityValidating += new ActivityValidateEventHandler(GetListItemsEditor_ActivityValidating);
+            ActivityChanged += new ActivityChangedEventHandler(DescribeListEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(DescribeListEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(DescribeListEditor_ActivityValidating);
         }
 
         public DescribeListBinder Binder
@@ -33,7 +33,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { this.DataContext = value; }
         }
 
-        void GetListItemsEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void DescribeListEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so each early return rejects the activity; only the last line accepts
             // it.
@@ -57,7 +57,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
             args.IsValid = true;
         }
-        void GetListItemsEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void DescribeListEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             AmlParam parameters = args.Parameters;
 
@@ -66,7 +66,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             sessionCtrl.Save();
         }
 
-        void GetListItemsEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void DescribeListEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             AmlParam parameters = args.Parameters;
 

@@ -21,9 +21,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             // The session control needs this pane before Load or Save is called.
             sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += GetSitesEditor_ActivityChanged;
-            this.ActivityChanging += GetSitesEditor_ActivityChanging;
-            this.ActivityValidating += GetSitesEditor_ActivityValidating;
+            this.ActivityChanged += DownloadFilesEditor_ActivityChanged;
+            this.ActivityChanging += DownloadFilesEditor_ActivityChanging;
+            this.ActivityValidating += DownloadFilesEditor_ActivityValidating;
         }
 
         public DownloadFilesBinder Binder
@@ -34,7 +34,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         #region Activity and Editor Events
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void DownloadFilesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so that every early return below leaves the activity invalid; only
             // passing all checks reaches true.
@@ -64,14 +64,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void DownloadFilesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // The session is saved before the binder writes the parameters.
             sessionCtrl.Save();
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void DownloadFilesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // The as-cast yields null for any other binder type, and the Save call in
             // ActivityChanging relies on this being a DownloadFilesBinder.

@@ -19,16 +19,15 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         #region Constructor
 
         /// <summary>
-        /// Pane for GetRolesActivity. Its handlers keep the names GetSitesEditor_*; the wiring
-        /// below is what links them to this pane's events.
+        /// Pane for GetRolesActivity; the wiring below links its handlers to this pane's events.
         /// </summary>
         public GetRolesEditor()
         {
             InitializeComponent();
             sessionCtrl.ActivePane = this;
-            ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            ActivityChanged += new ActivityChangedEventHandler(GetRolesEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(GetRolesEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(GetRolesEditor_ActivityValidating);
         }
 
         #endregion
@@ -50,7 +49,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         #region Private Methods
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void GetRolesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid; only passing both the dataset check and the session check sets it
             // true.
@@ -73,12 +72,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// <summary>
         /// Saves session values before switching activity so they are kept.
         /// </summary>
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void GetRolesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             sessionCtrl.Save();
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void GetRolesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // Loads session values, then opens the site section by default.
             sessionCtrl.Load();

@@ -20,9 +20,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             this.InitializeComponent();
             sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(GetViewsEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(GetViewsEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(GetViewsEditor_ActivityValidating);
         }
 
         public GetViewsBinder Binder
@@ -36,7 +36,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 this.DataContext = value;
             }
         }
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void GetViewsEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Defaults to invalid, and the step is accepted only when the list, the result dataset
             // and the session all pass.
@@ -53,12 +53,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
             args.IsValid = true;
         }
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void GetViewsEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             this.sessionCtrl.Save();
             this.Binder.Save(args.Parameters, this);
         }
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void GetViewsEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // DataContext becomes null if args.Binder is not a GetViewsBinder, and Binder then
             // returns null.

@@ -25,9 +25,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             InitializeComponent();
 
             this.sessionCtrl.ActivePane = this;
-            ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            ActivityChanged += new ActivityChangedEventHandler(GetWorkflowInstancesEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(GetWorkflowInstancesEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(GetWorkflowInstancesEditor_ActivityValidating);
         }
 
         public GetWorkflowInstancesBinder Binder
@@ -36,7 +36,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { this.DataContext = value; }
         }
 
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void GetWorkflowInstancesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so that every early return below leaves the activity rejected; only
             // the final line accepts it.
@@ -80,14 +80,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void GetWorkflowInstancesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // Session settings are saved before the binder writes the parameters.
             this.sessionCtrl.Save();
             Binder.Save(args.Parameters, this);
         }
 
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void GetWorkflowInstancesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // The cast yields null for any other binder type, which would make Save fail later.
             Binder = args.Binder as GetWorkflowInstancesBinder;

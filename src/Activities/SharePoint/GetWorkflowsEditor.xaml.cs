@@ -25,9 +25,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             InitializeComponent();
 
             this.sessionCtrl.ActivePane = this;
-            ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            ActivityChanged += new ActivityChangedEventHandler(GetWorkflowsEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(GetWorkflowsEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(GetWorkflowsEditor_ActivityValidating);
         }
 
         public GetWorkflowsBinder Binder
@@ -36,7 +36,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { this.DataContext = value; }
         }
 
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void GetWorkflowsEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so any early return rejects the activity; only the last line accepts
             // it.
@@ -71,14 +71,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void GetWorkflowsEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // Session settings are saved before the binder writes the parameters.
             this.sessionCtrl.Save();
             Binder.Save(args.Parameters, this);
         }
 
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void GetWorkflowsEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // A binder of another type becomes null here, which Save would then dereference.
             Binder = args.Binder as GetWorkflowsBinder;

@@ -17,9 +17,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
 
-            ActivityChanged += GetSitesEditor_ActivityChanged;
-            ActivityChanging += GetSitesEditor_ActivityChanging;
-            ActivityValidating += GetSitesEditor_ActivityValidating;
+            ActivityChanged += ListAuditLogsEditor_ActivityChanged;
+            ActivityChanging += ListAuditLogsEditor_ActivityChanging;
+            ActivityValidating += ListAuditLogsEditor_ActivityValidating;
         }
 
         public new ListAuditLogsBinder Binder
@@ -28,7 +28,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { DataContext = value; }
         }
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void ListAuditLogsEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid, and each check returns on the first empty field so that only one
             // error is reported.
@@ -43,12 +43,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void ListAuditLogsEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void ListAuditLogsEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // Null if the binder is another type, and the Save in ActivityChanging would then
             // throw.

@@ -18,9 +18,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
 
-            ActivityChanged += GetSitesEditor_ActivityChanged;
-            ActivityChanging += GetSitesEditor_ActivityChanging;
-            ActivityValidating += GetSitesEditor_ActivityValidating;
+            ActivityChanged += ListUserAlertsEditor_ActivityChanged;
+            ActivityChanging += ListUserAlertsEditor_ActivityChanging;
+            ActivityValidating += ListUserAlertsEditor_ActivityValidating;
         }
 
         public new ListUserAlertsBinder Binder
@@ -29,7 +29,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { DataContext = value; }
         }
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void ListUserAlertsEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so the first failed check leaves the step rejected.
             args.IsValid = false;
@@ -61,12 +61,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void ListUserAlertsEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void ListUserAlertsEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // Null if the binder is another type, which would make the later Save throw.
             Binder = args.Binder as ListUserAlertsBinder;

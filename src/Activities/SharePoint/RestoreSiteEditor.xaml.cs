@@ -17,9 +17,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
 
-            ActivityChanged += GetSitesEditor_ActivityChanged;
-            ActivityChanging += GetSitesEditor_ActivityChanging;
-            ActivityValidating += GetSitesEditor_ActivityValidating;
+            ActivityChanged += RestoreSiteEditor_ActivityChanged;
+            ActivityChanging += RestoreSiteEditor_ActivityChanging;
+            ActivityValidating += RestoreSiteEditor_ActivityValidating;
         }
 
         public new RestoreSiteBinder Binder
@@ -28,7 +28,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { DataContext = value; }
         }
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void RestoreSiteEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so any early return rejects the step. The first empty field is the
             // one reported.
@@ -46,12 +46,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void RestoreSiteEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void RestoreSiteEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // A binder of another type leaves null here, and the Save in ActivityChanging would
             // then throw.

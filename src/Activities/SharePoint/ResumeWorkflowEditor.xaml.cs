@@ -28,9 +28,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
             this.sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(ResumeWorkflowEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(ResumeWorkflowEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(ResumeWorkflowEditor_ActivityValidating);
         }
 
         public ResumeWorkflowBinder Binder
@@ -39,7 +39,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             get { return this.DataContext as ResumeWorkflowBinder; }
         }
 
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void ResumeWorkflowEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so that each early return rejects the pane; only the last line sets
             // it valid.
@@ -59,14 +59,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void ResumeWorkflowEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // Session settings are saved first, then the binder writes the action parameters.
             this.sessionCtrl.Save();
             this.Binder.Save(args.Parameters, this);
         }
 
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void ResumeWorkflowEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // The cast yields null for a binder of any other type.
             this.Binder = args.Binder as ResumeWorkflowBinder;

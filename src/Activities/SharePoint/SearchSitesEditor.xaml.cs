@@ -17,9 +17,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             InitializeComponent();
 
             this.sessionCtrl.ActivePane = this;
-            ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            ActivityChanged += new ActivityChangedEventHandler(SearchSitesEditor_ActivityChanged);
+            ActivityChanging += new ActivityChangingEventHandler(SearchSitesEditor_ActivityChanging);
+            ActivityValidating += new ActivityValidateEventHandler(SearchSitesEditor_ActivityValidating);
         }
 
         public SearchSitesBinder Binder
@@ -28,7 +28,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { this.DataContext = value; }
         }
 
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void SearchSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so each early return rejects the activity; only the last line accepts
             // it.
@@ -57,14 +57,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void SearchSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // Session settings are saved before the binder writes the parameters.
             this.sessionCtrl.Save();
             Binder.Save(args.Parameters, this);
         }
 
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void SearchSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // A binder of another type becomes null here, which Save would then dereference.
             Binder = args.Binder as SearchSitesBinder;

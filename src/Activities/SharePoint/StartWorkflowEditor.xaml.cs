@@ -29,9 +29,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
             this.sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(StartWorkflowEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(StartWorkflowEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(StartWorkflowEditor_ActivityValidating);
         }
 
         public StartWorkflowBinder Binder
@@ -40,7 +40,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             get { return this.DataContext as StartWorkflowBinder; }
         }
 
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void StartWorkflowEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so that any failed check below leaves the pane rejected.
             args.IsValid = false;
@@ -69,14 +69,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void StartWorkflowEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // The session settings must be saved before the binder writes the parameters.
             this.sessionCtrl.Save();
             this.Binder.Save(args.Parameters, this);
         }
 
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void StartWorkflowEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // A binder of another type makes Binder null.
             this.Binder = args.Binder as StartWorkflowBinder;

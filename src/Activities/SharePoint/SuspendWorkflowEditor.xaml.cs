@@ -20,9 +20,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             this.InitializeComponent();
             sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(SuspendWorkflowEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(SuspendWorkflowEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(SuspendWorkflowEditor_ActivityValidating);
         }
 
         public SuspendWorkflowBinder Binder
@@ -36,7 +36,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 this.DataContext = value;
             }
         }
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void SuspendWorkflowEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Stays false unless both the instance ID and the session pass, and a blank ID stops
             // before the session is checked.
@@ -50,14 +50,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
             args.IsValid = true;
         }
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void SuspendWorkflowEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // Session settings are saved before the binder writes this step's values into
             // args.Parameters.
             this.sessionCtrl.Save();
             this.Binder.Save(args.Parameters, this);
         }
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void SuspendWorkflowEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // A binder of another type sets DataContext to null.
             this.Binder = args.Binder as SuspendWorkflowBinder;

@@ -28,9 +28,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
             this.sessionCtrl.ActivePane = this;
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(TerminateWorkflowEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(TerminateWorkflowEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(TerminateWorkflowEditor_ActivityValidating);
         }
 
         public TerminateWorkflowBinder Binder
@@ -39,7 +39,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             get { return this.DataContext as TerminateWorkflowBinder; }
         }
 
-        void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        void TerminateWorkflowEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Starts invalid so that every early return leaves the pane rejected; only the last
             // line accepts it.
@@ -60,7 +60,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        void TerminateWorkflowEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // The session control saves before the binder writes the parameters, so the binder
             // sees the current connection settings.
@@ -68,7 +68,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             this.Binder.Save(args.Parameters, this);
         }
 
-        void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        void TerminateWorkflowEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // A binder of another type leaves Binder null, and a later save through it would
             // throw.

@@ -20,9 +20,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
 
-            this.ActivityChanged += new ActivityChangedEventHandler(GetSitesEditor_ActivityChanged);
-            this.ActivityChanging += new ActivityChangingEventHandler(GetSitesEditor_ActivityChanging);
-            this.ActivityValidating += new ActivityValidateEventHandler(GetSitesEditor_ActivityValidating);
+            this.ActivityChanged += new ActivityChangedEventHandler(UpdateUserAlertEditor_ActivityChanged);
+            this.ActivityChanging += new ActivityChangingEventHandler(UpdateUserAlertEditor_ActivityChanging);
+            this.ActivityValidating += new ActivityValidateEventHandler(UpdateUserAlertEditor_ActivityValidating);
         }
 
         public new UpdateUserAlertBinder Binder
@@ -41,7 +41,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// Requires the site URL, the user and the alert ID; the title and the three alert combo
         /// boxes are not checked.
         /// </summary>
-        private void GetSitesEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
+        private void UpdateUserAlertEditor_ActivityValidating(Object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = false;
 
@@ -75,13 +75,13 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
+        private void UpdateUserAlertEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
         {
             // Saving depends on Binder having been set by the changed handler.
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
+        private void UpdateUserAlertEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
         {
             Binder = args.Binder as UpdateUserAlertBinder;
 

@@ -19,9 +19,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             InitializeComponent();
             sessionCtrl.ActivePane = this;
-            ActivityChanged += GetSitesEditor_ActivityChanged;
-            ActivityChanging += GetSitesEditor_ActivityChanging;
-            ActivityValidating += GetSitesEditor_ActivityValidating;
+            ActivityChanged += UpdateViewEditor_ActivityChanged;
+            ActivityChanging += UpdateViewEditor_ActivityChanging;
+            ActivityValidating += UpdateViewEditor_ActivityValidating;
         }
 
         public UpdateViewBinder Binder
@@ -30,7 +30,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             set { DataContext = value; }
         }
 
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void UpdateViewEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             // Start invalid so each early return rejects the step. List and view are required, and
             // the connection is checked only after both are present.
@@ -51,7 +51,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 args.IsValid = true;
         }
 
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void UpdateViewEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // Session fields are stored before the binder saves the parameters.
             sessionCtrl.Save();
@@ -59,7 +59,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             Binder.Save(args.Parameters, this);
         }
 
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void UpdateViewEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // Assigned before loading so the binder is the DataContext the pane's bindings use.
             Binder = args.Binder as UpdateViewBinder;

@@ -27,9 +27,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             sessionCtrl.ActivePane = this;
             metatagGridControl.Reset();
             metatagGridControl.ParentPropertyPane = this;
-            ActivityChanged += GetSitesEditor_ActivityChanged;
-            ActivityChanging += GetSitesEditor_ActivityChanging;
-            ActivityValidating += GetSitesEditor_ActivityValidating;
+            ActivityChanged += UploadFilesEditor_ActivityChanged;
+            ActivityChanging += UploadFilesEditor_ActivityChanging;
+            ActivityValidating += UploadFilesEditor_ActivityValidating;
         }
 
         public UploadFilesBinder Binder
@@ -43,7 +43,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// chosen upload mode are required, and the connection is checked only once those fields
         /// pass.
         /// </summary>
-        private void GetSitesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
+        private void UploadFilesEditor_ActivityValidating(object sender, ActivityValidateEventArgs args)
         {
             args.IsValid = false;
 
@@ -85,14 +85,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// The metatag grid works on Binder.MetatagList itself. Binder.Save runs last, after the
         /// session is stored.
         /// </summary>
-        private void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
+        private void UploadFilesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
             // save session data
             sessionCtrl.Save();
             
             Binder.Save(args.Parameters, this);
         }
-        private void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
+        private void UploadFilesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
             // Assigned first, so the binder is the DataContext before the session and metatags
             // load.

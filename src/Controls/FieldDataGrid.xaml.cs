@@ -37,8 +37,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             // Remove does nothing if that row is the new-item placeholder.
             if (dataGrid.SelectedCells.Count != 0)
             {
-                DataGridCellInfo item = (DataGridCellInfo)dataGrid.SelectedCells[0];
-                FieldList.Remove(item.Item as ColumnConstruct);
+                DataGridCellInfo selectedCell = dataGrid.SelectedCells[0];
+                FieldList.Remove(selectedCell.Item as ColumnConstruct);
             }
         }
 

@@ -29,11 +29,11 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             if (validationPassed)
                 return true;
 
-            if (control is not System.Windows.Controls.UserControl s_control)
+            if (control is not System.Windows.Controls.UserControl userControl)
                 return false;
 
-            s_control.BringIntoView();
-            s_control.UpdateLayout();
+            userControl.BringIntoView();
+            userControl.UpdateLayout();
             control.FailValidation(errorMessage);
 
             return false;

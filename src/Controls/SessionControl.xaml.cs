@@ -75,14 +75,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         {
             // The gesture is Alt+H; each call creates new commands, so the commands are not shared
             // with other controls.
-            RoutedCommand ctrlHCommand = new RoutedCommand();
-            ctrlHCommand.InputGestures.Add(new KeyGesture(System.Windows.Input.Key.H, ModifierKeys.Alt));
-            uc.CommandBindings.Add(new CommandBinding(ctrlHCommand, hostHandler));
+            RoutedCommand altHCommand = new RoutedCommand();
+            altHCommand.InputGestures.Add(new KeyGesture(System.Windows.Input.Key.H, ModifierKeys.Alt));
+            uc.CommandBindings.Add(new CommandBinding(altHCommand, hostHandler));
 
 
-            RoutedCommand ctrlSCommand = new RoutedCommand();
-            ctrlSCommand.InputGestures.Add(new KeyGesture(System.Windows.Input.Key.S, ModifierKeys.Alt));
-            uc.CommandBindings.Add(new CommandBinding(ctrlSCommand, sessionHandler));
+            RoutedCommand altSCommand = new RoutedCommand();
+            altSCommand.InputGestures.Add(new KeyGesture(System.Windows.Input.Key.S, ModifierKeys.Alt));
+            uc.CommandBindings.Add(new CommandBinding(altSCommand, sessionHandler));
 
         }
 
@@ -195,9 +195,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         {
             BelveNex.Plugins.SharePoint.Actions.Provider provider = Binder.ProviderType;
 
-            // The file expander is opened first so that its fields are on screen when a check
+            // The host expander is opened first so that its fields are on screen when a check
             // fails on one of them.
-            FileExpander.IsExpanded = true;
+            hostExpander.IsExpanded = true;
 
             if (provider == BelveNex.Plugins.SharePoint.Actions.Provider.Utility)
             {
@@ -314,7 +314,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 if (!ActivePane.Validate(cmbSession, !string.IsNullOrEmpty(cmbSession.Text), R.ErrorSharePointMissingSession))
                     return false;
             }
-            FileExpander.IsExpanded = true;
+            hostExpander.IsExpanded = true;
             return true;
         }
     }

@@ -61,7 +61,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
 
         private ObservableCollection<ItemConstruct> SharePointDataCollection = new ObservableCollection<ItemConstruct>();
 
-        private Stack myStack = new Stack();
+        private Stack folderStack = new Stack();
 
         #endregion
 
@@ -368,7 +368,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 {
                     // Pushing the path before showing it keeps the top of the stack equal to the
                     // current directory, which the Up handler relies on.
-                    myStack.Push(Item.Path);
+                    folderStack.Push(Item.Path);
                     txtCurrentDirectory.Text = Item.Path;
                     GetSharePointDocumentsList();
                 }
@@ -648,9 +648,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             {
                 if (cmbDocLibraryTitle.Items.Count > 0)
                 {
-                    if (myStack.Count > 0)
+                    if (folderStack.Count > 0)
                     {
-                        string folderName = myStack.Pop() as string;
+                        string folderName = folderStack.Pop() as string;
 
                         // The stack holds every folder entered, including the one shown, so the
                         // top usually equals the current directory. When it does, the parent is the
@@ -659,8 +659,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                         if (txtCurrentDirectory.Text.Equals(folderName, StringComparison.InvariantCultureIgnoreCase))
                         {
                             // With no entry left, an empty directory means the library root.
-                            if (myStack.Count > 0)
-                                txtCurrentDirectory.Text = myStack.Peek() as string;
+                            if (folderStack.Count > 0)
+                                txtCurrentDirectory.Text = folderStack.Peek() as string;
                             else
                                 txtCurrentDirectory.Text = string.Empty;
                         }
@@ -681,7 +681,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             {
                 // Switching libraries discards the folder history, because those paths belong to
                 // the previous library.
-                myStack.Clear();
+                folderStack.Clear();
 
                 txtCurrentDirectory.Text = string.Empty;
                 GetSharePointDocumentsList();

@@ -116,13 +116,13 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 uiKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(InfoManager.GetSharePointConnectionRegistryPath());
             }
 
-            var heightKey = uiKey.GetValue("Height");
-            var widthKey = uiKey.GetValue("Width");
+            var heightValue = uiKey.GetValue("Height");
+            var widthValue = uiKey.GetValue("Width");
             uiKey.Close();
-            if (heightKey != null && widthKey != null)
+            if (heightValue != null && widthValue != null)
             {
-                var height = Convert.ToDouble(heightKey.ToString());
-                var width = Convert.ToDouble(widthKey.ToString());
+                var height = Convert.ToDouble(heightValue.ToString());
+                var width = Convert.ToDouble(widthValue.ToString());
 
                 Height = height;
                 Width = width;
@@ -409,7 +409,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
             btnSelect.IsEnabled = (sharepointLibraryORList.SelectedItems.Count == 1);
         }
 
-        private void GridViewColumnHeader_PreviewMouseDoubleClick_1(object sender, MouseButtonEventArgs e)
+        private void GridViewColumnHeader_PreviewMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             e.Handled = true; // disable the double-click convert to icon handling.
         }

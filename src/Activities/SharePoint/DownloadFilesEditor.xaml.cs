@@ -123,8 +123,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 SharePointBrowser sharePointBrowser = new SharePointBrowser(this);
                 sharePointBrowser.Owner = ActionWindow;
-                sharePointBrowser.sharePointBrowserCancel += sharePointBrowser_sharePointBrowserCancel1;
-                sharePointBrowser.sharePointBrowserHandler += sharePointBrowser_sharePointBrowserHandler1;
+                sharePointBrowser.sharePointBrowserCancel += fileUrlBrowser_sharePointBrowserCancel;
+                sharePointBrowser.sharePointBrowserHandler += fileUrlBrowser_sharePointBrowserHandler;
                 sharePointBrowser.ShowDialog();
             }
             catch (Exception e)
@@ -137,12 +137,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
         }
 
-        private void sharePointBrowser_sharePointBrowserHandler1(string documentPath)
+        private void fileUrlBrowser_sharePointBrowserHandler(string documentPath)
         {
             txtFileUrl.Text = documentPath;
         }
 
-        private void sharePointBrowser_sharePointBrowserCancel1(object sender)
+        private void fileUrlBrowser_sharePointBrowserCancel(object sender)
         {
             (sender as SharePointBrowser).Close();
         }

@@ -115,7 +115,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 sharePointBrowser.Owner = ActionWindow as Window;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
-                sharePointBrowser.sharePointBrowserItemsHandler += new SharePointTitlesBrowser.SharePointBrowserItemsHandler(SharePointBrowser_sharePointBrowserItemsHandler);
+                sharePointBrowser.sharePointBrowserItemsHandler += new SharePointTitlesBrowser.SharePointBrowserItemsHandler(sharePointBrowser_sharePointBrowserItemsHandler);
                 sharePointBrowser.ShowDialog();
             }
             catch (Exception e)
@@ -132,14 +132,14 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             }
         }
 
-        private void SharePointBrowser_sharePointBrowserItemsHandler(List<FieldConstruct> listitems)
+        private void sharePointBrowser_sharePointBrowserItemsHandler(List<FieldConstruct> fields)
         {
             // Rows are rebuilt from the library's columns with names only, so any values already
             // entered are discarded.
             metatagGridControl.Reset();
-            foreach (FieldConstruct ctf in listitems)
+            foreach (FieldConstruct field in fields)
             {
-                metatagGridControl.MetatagList.Add(new MetatagConstruct() { Name = ctf.ColumnName });
+                metatagGridControl.MetatagList.Add(new MetatagConstruct() { Name = field.ColumnName });
             }
         }
 
@@ -162,8 +162,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 // In this document picker, the chosen path is copied into File URL as returned.
                 var sharePointBrowser = new SharePointBrowser(this);
                 sharePointBrowser.Owner = ActionWindow as Window;
-                sharePointBrowser.sharePointBrowserCancel += new SharePointBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel1);
-                sharePointBrowser.sharePointBrowserHandler += new SharePointBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler1);
+                sharePointBrowser.sharePointBrowserCancel += new SharePointBrowser.SharePointBrowserCancel(fileUrlBrowser_sharePointBrowserCancel);
+                sharePointBrowser.sharePointBrowserHandler += new SharePointBrowser.SharePointBrowserHandler(fileUrlBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();
             }
             catch (Exception e)
@@ -177,11 +177,11 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 args.Handled = true;
             }
         }
-        private void sharePointBrowser_sharePointBrowserHandler1(string documentPath)
+        private void fileUrlBrowser_sharePointBrowserHandler(string documentPath)
         {
             txtFileUrl.Text = documentPath;
         }
-        private void sharePointBrowser_sharePointBrowserCancel1(object sender)
+        private void fileUrlBrowser_sharePointBrowserCancel(object sender)
         {
             (sender as SharePointBrowser).Close();
         }

@@ -123,10 +123,10 @@ namespace BelveNex.Plugins.SharePoint.UI.Converter
                 if (label == null)
                     label = enumValue.ToString();
 
-                mDisplayValues.Add((object) enumValue, (object) label);
+                mDisplayValues.Add(enumValue, label);
                 // Two fields with the same label make this Add throw, so labels must be unique
                 // within the enum.
-                mReverseValues.Add((object) label, (object) enumValue);
+                mReverseValues.Add(label, enumValue);
             }
         }
 

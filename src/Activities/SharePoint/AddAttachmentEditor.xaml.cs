@@ -113,7 +113,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
                 // Owner is set so the dialog stays above the designer window.
-                sharePointBrowser.Owner = (Window)this.ActionWindow;
+                sharePointBrowser.Owner = this.ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();

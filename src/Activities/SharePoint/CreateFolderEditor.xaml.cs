@@ -121,7 +121,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             try
             {
                 SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Library);
-                sharePointBrowser.Owner = (Window)this.ActionWindow;
+                sharePointBrowser.Owner = this.ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();

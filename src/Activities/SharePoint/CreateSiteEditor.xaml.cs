@@ -117,7 +117,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 SharePointTitlesBrowser browser = new SharePointTitlesBrowser(this, SharePointObject.Site);
                 // Owning the dialog by the action window keeps it above that window while it is
                 // modal.
-                browser.Owner = (Window)ActionWindow;
+                browser.Owner = ActionWindow;
                 browser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 browser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 browser.ShowDialog();

@@ -100,7 +100,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 // blocks only that window.
                 SharePointTitlesBrowser fileBrowser = new SharePointTitlesBrowser(this, SharePointObject.List)
                                                           {
-                                                              Owner = (Window)ActionWindow
+                                                              Owner = ActionWindow
                                                           };
                 fileBrowser.sharePointBrowserCancel +=
                     sharePointBrowser_sharePointBrowserCancel;

@@ -100,7 +100,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             try
             {
                 SharePointBrowser sharePointBrowser = new SharePointBrowser(this);
-                sharePointBrowser.Owner = (Window)this.ActionWindow;
+                sharePointBrowser.Owner = this.ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();

@@ -95,7 +95,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 // Opens the list browser modally; a chosen path fills txtListTitle through the
                 // handler above.
                 SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
-                sharePointBrowser.Owner = (Window)ActionWindow;
+                sharePointBrowser.Owner = ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();

@@ -131,7 +131,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             try
             {
                 SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
-                sharePointBrowser.Owner = (Window)this.ActionWindow;
+                sharePointBrowser.Owner = this.ActionWindow;
 
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);

@@ -122,7 +122,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             try
             {
                 SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Library);
-                sharePointBrowser.Owner = (Window)ActionWindow;
+                sharePointBrowser.Owner = ActionWindow;
 
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);

@@ -112,7 +112,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 // Opens the list browser modally; a chosen path is written into txtList by the
                 // handler below.
                 SharePointTitlesBrowser sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.List);
-                sharePointBrowser.Owner = (System.Windows.Window)ActionWindow;
+                sharePointBrowser.Owner = ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();

@@ -108,9 +108,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             try
             {
                 SharePointBrowser sharePointBrowser = new SharePointBrowser(this);
-                // ActionWindow is cast directly to Window, so a host that is not a Window throws
-                // here and reaches the message box.
-                sharePointBrowser.Owner = (Window)this.ActionWindow;
+                sharePointBrowser.Owner = this.ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();
@@ -145,7 +143,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             try
             {
                 SharePointBrowser sharePointBrowser = new SharePointBrowser(this);
-                sharePointBrowser.Owner = (Window)this.ActionWindow;
+                sharePointBrowser.Owner = this.ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 // Same dialog as the File URL button. Only the result handler differs, and it
                 // fills the Destination text instead.

@@ -65,7 +65,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint {
             try
             {
                 SharePointBrowser sharepointbrowser = new SharePointBrowser(this);
-                sharepointbrowser.Owner = (Window)ActionWindow;
+                sharepointbrowser.Owner = ActionWindow;
                 sharepointbrowser.sharePointBrowserCancel += new SharePointBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharepointbrowser.sharePointBrowserHandler += new SharePointBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharepointbrowser.ShowDialog();

@@ -112,7 +112,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
                 // In this library picker, choosing a library fills the remote file pattern, and
                 // its columns replace the metatag rows.
                 var sharePointBrowser = new SharePointTitlesBrowser(this, SharePointObject.Files);
-                sharePointBrowser.Owner = ActionWindow as Window;
+                sharePointBrowser.Owner = ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointTitlesBrowser.SharePointBrowserCancel(sharePointBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointTitlesBrowser.SharePointBrowserHandler(sharePointBrowser_sharePointBrowserHandler);
                 sharePointBrowser.sharePointBrowserItemsHandler += new SharePointTitlesBrowser.SharePointBrowserItemsHandler(sharePointBrowser_sharePointBrowserItemsHandler);
@@ -161,7 +161,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
             {
                 // In this document picker, the chosen path is copied into File URL as returned.
                 var sharePointBrowser = new SharePointBrowser(this);
-                sharePointBrowser.Owner = ActionWindow as Window;
+                sharePointBrowser.Owner = ActionWindow;
                 sharePointBrowser.sharePointBrowserCancel += new SharePointBrowser.SharePointBrowserCancel(fileUrlBrowser_sharePointBrowserCancel);
                 sharePointBrowser.sharePointBrowserHandler += new SharePointBrowser.SharePointBrowserHandler(fileUrlBrowser_sharePointBrowserHandler);
                 sharePointBrowser.ShowDialog();

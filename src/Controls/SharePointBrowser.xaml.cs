@@ -581,8 +581,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         {
             // Nothing is written, and the form stays open, unless the host control accepts its
             // fields.
-            bool ValidFlag = this.ServerHostControl.Validate();
-            if (ValidFlag)
+            if (this.ServerHostControl.Validate())
             {
                 // The markup is built from the pane's current Info, and the binder writes the form
                 // values into it. That markup is then encrypted and stored as the connection's

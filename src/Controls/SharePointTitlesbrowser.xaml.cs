@@ -177,8 +177,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 if (sharepointLibraryORList.SelectedItems.Count == 1)
                 {
                     var item = sharepointLibraryORList.SelectedItems[0] as ItemConstruct;
-                    string documentPath = item.Name;
-                    SendSharePointBrowserData(documentPath);
+                    SendSharePointBrowserData(item.Name);
 
                     //Close Browser
                     if (sharePointBrowserCancel != null)
@@ -462,8 +461,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
         private void btnSave_Click(object sender, RoutedEventArgs e)
         {
             // Nothing is saved unless Validate passes; otherwise the Connection tab stays open.
-            bool valid = ServerHostControl.Validate();
-            if (valid)
+            if (ServerHostControl.Validate())
             {
                 // saveParam starts from ActivityPane.Info. ServerHostControl.Save runs before
                 // Binder.Save, and only after both does saveParam.Markup become the tagline that

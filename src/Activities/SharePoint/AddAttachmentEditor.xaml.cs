@@ -76,8 +76,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void AddAttachmentEditor_ActivityChanging(Object sender, ActivityChangingEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // Only the session settings are saved here; the remaining fields rely on the autowired
             // binder.
             sessionCtrl.Save();
@@ -85,8 +83,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void AddAttachmentEditor_ActivityChanged(Object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // Reloads the session settings each time a step is shown in this pane.
             sessionCtrl.Load();
 

@@ -52,7 +52,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void AddListItemEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parms = args.Parameters;
             // Connection settings are written back before the activity is saved so they persist
             // with it.
             this.sessionCtrl.Save();
@@ -60,7 +59,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void AddListItemEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parms = args.Parameters;
             // The grid works on the binder's own DataList, so rows added, prefilled or deleted here
             // are the ones saved with the activity; this assumes DataContext already holds an
             // AddListItemBinder when the activity changes.

@@ -99,13 +99,11 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void AddToRoleEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
             this.sessionCtrl.Save();
         }
 
         private void AddToRoleEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
             this.sessionCtrl.Load();
 
             this.expSite.IsExpanded = true;

@@ -63,15 +63,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void AddUserToGroupEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parameters = args.Parameters;
             // Saves session settings before the activity changes.
             sessionCtrl.Save();
         }
 
         void AddUserToGroupEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parameters = args.Parameters;
-
             // Restores session settings for the new activity and opens the user fields section.
             sessionCtrl.Load();
             expListItem.IsExpanded = true;

@@ -80,7 +80,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void CreateFolderEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Save();
         }
 
@@ -89,8 +88,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void CreateFolderEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam param = args.Parameters;
-
             sessionCtrl.Load();
             expListItem.IsExpanded = true;
         }

@@ -73,7 +73,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void CreateGroupEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Save();
         }
 
@@ -82,7 +81,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void CreateGroupEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Load();
             expListItem.IsExpanded = true;
         }

@@ -60,15 +60,11 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void CreateListEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           sessionCtrl.Save();
         }
 
         private void CreateListEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Hands the grid the binder's field list on every change; Binder is the DataContext,
           // and this line needs it to be a CreateListBinder.
           fieldGridControl.FieldList = Binder.FieldList;

@@ -57,7 +57,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void CreateRoleEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parameters = args.Parameters;
             // The permission selection is copied to the binder before the activity changes, so
             // choices made in the combo are kept.
             Binder.Permission = ChkCmbBoxControl.Save();
@@ -67,7 +66,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void CreateRoleEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parameters = args.Parameters;
             // Refills the permission combo from the binder for the activity now shown, then loads
             // the session settings.
             ChkCmbBoxControl.Load(Binder.T, Binder.Permission);

@@ -90,7 +90,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void CreateSiteEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Save();
         }
 
@@ -99,7 +98,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void CreateSiteEditor_ActivityChanged(object sender, ActivityChangedEventArgs  args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Load();
             expSite.IsExpanded = true;
         }

@@ -3,7 +3,6 @@ using BelveNex.Plugins.UI.WPF.Controls;
 using BelveNex.Plugins.SharePoint.Binders.SharePoint;
 using BelveNex.Plugins.SharePoint.Activities.SharePoint;
 using BelveNex.Plugins.SharePoint.UI.Controls;
-using AmlParam = BelveNex.Plugins.AmlParam;
 using System.Windows;
 using BelveNex.Plugins.SharePoint.Actions;
 using System;
@@ -63,8 +62,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         }
         void DeleteAttachmentEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // Only session settings are saved here; the list fields are not written by this
             // handler.
             sessionCtrl.Save();
@@ -72,8 +69,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void DeleteAttachmentEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // Only session settings are loaded here; the Binder property is not assigned in this
             // pane.
             sessionCtrl.Load();

@@ -77,7 +77,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void DeleteFolderEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Save();
         }
 
@@ -86,7 +85,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void DeleteFolderEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Load();
             expListItem.IsExpanded = true;
         }

@@ -56,7 +56,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void DeleteGroupEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parameters = args.Parameters;
             // Session settings are written back when the activity is about to change, so edits in
             // the session control are not lost.
             sessionCtrl.Save();
@@ -64,8 +63,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void DeleteGroupEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parameters = args.Parameters;
-
             // Reloads session settings for the newly shown activity and opens the section holding
             // the group fields.
             sessionCtrl.Load();

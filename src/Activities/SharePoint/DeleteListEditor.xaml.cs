@@ -58,16 +58,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void DeleteListEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Writes the session settings back before the activity changes.
           sessionCtrl.Save();
         }
 
         private void DeleteListEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Loads the session settings of the newly shown activity and opens the list section.
           sessionCtrl.Load();
           expList.IsExpanded = true;
@@ -87,8 +83,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void sharePointBrowser_sharePointBrowserCancel(object sender)
         {
-            var browser = sender as Controls.SharePointTitlesBrowser;
-            browser.Close();
+            (sender as Controls.SharePointTitlesBrowser).Close();
         }
 
         /// <summary>

@@ -54,15 +54,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void DeleteRoleEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parameters = args.Parameters;
             // Saves session settings before the activity changes.
             sessionCtrl.Save();
         }
 
         void DeleteRoleEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parameters = args.Parameters;
-
             // Reloads session settings for the new activity and opens the role section.
             sessionCtrl.Load();
             expSite.IsExpanded = true;

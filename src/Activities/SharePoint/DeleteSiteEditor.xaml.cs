@@ -70,7 +70,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void DeleteSiteEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Save();
         }
 
@@ -79,7 +78,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void DeleteSiteEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Load();
             expSite.IsExpanded = true;
         }

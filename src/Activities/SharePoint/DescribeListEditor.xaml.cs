@@ -3,7 +3,6 @@ using BelveNex.Plugins.UI.WPF.Controls;
 using BelveNex.Plugins.SharePoint.Binders.SharePoint;
 using BelveNex.Plugins.SharePoint.Activities.SharePoint;
 using BelveNex.Plugins.SharePoint.UI.Controls;
-using AmlParam = BelveNex.Plugins.AmlParam;
 using System.Windows;
 using BelveNex.Plugins.SharePoint.Actions;
 using System;
@@ -59,8 +58,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         }
         void DescribeListEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // Only session settings are saved here; the other fields are not written by this
             // handler.
             sessionCtrl.Save();
@@ -68,8 +65,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void DescribeListEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // Only session settings are loaded here; the Binder property is not assigned in this
             // pane.
             sessionCtrl.Load();

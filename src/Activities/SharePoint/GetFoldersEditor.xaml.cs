@@ -83,7 +83,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void GetFoldersEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Save();
         }
 
@@ -92,7 +91,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         /// </summary>
         private void GetFoldersEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam param = args.Parameters;
             sessionCtrl.Load();
             expListItem.IsExpanded = true;
         }

@@ -69,16 +69,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void GetListItemsEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Writes the session settings back before the activity changes.
           sessionCtrl.Save();
         }
 
         private void GetListItemsEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // This pane's section is expListItem, not expList as in the other list editors.
           sessionCtrl.Load();
           expListItem.IsExpanded = true;

@@ -66,16 +66,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void GetListsEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Writes the session settings back before the activity is changed.
           sessionCtrl.Save();
         }
 
         private void GetListsEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Loads the session settings of the newly shown activity and opens the list section.
           sessionCtrl.Load();
           expList.IsExpanded = true;

@@ -45,7 +45,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void GetSitesEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parms = args.Parameters;
             // Connection settings are saved into the activity before it is stored, so they survive
             // reopening.
             this.sessionCtrl.Save();
@@ -53,7 +52,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void GetSitesEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parms = args.Parameters;
             // Connection settings are restored from the activity and the site section is expanded
             // whenever a new activity is shown.
             this.sessionCtrl.Load();

@@ -96,13 +96,11 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void RemoveFromRoleEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
             this.sessionCtrl.Save();
         }
 
         private void RemoveFromRoleEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
             this.sessionCtrl.Load();
 
             this.expSite.IsExpanded = true;

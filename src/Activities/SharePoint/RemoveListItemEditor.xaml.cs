@@ -58,14 +58,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void RemoveListItemEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parms = args.Parameters;
             // Session settings are saved into the activity before it is stored.
             this.sessionCtrl.Save();
         }
 
         void RemoveListItemEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parms = args.Parameters;
             // Session settings are loaded from the activity and the list section is expanded each
             // time a new activity is shown.
             this.sessionCtrl.Load();

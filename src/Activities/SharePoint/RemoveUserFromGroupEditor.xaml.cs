@@ -79,15 +79,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void RemoveUserFromGroupEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parameters = args.Parameters;
             // Saves session settings before the pane switches activity.
             sessionCtrl.Save();
         }
 
         void RemoveUserFromGroupEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parameters = args.Parameters;
-
             // Loads session settings for the new activity and expands the group and user fields.
             sessionCtrl.Load();
             expListItem.IsExpanded = true;

@@ -62,15 +62,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void UpdateGroupEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parameters = args.Parameters;
             // Persists session settings before the pane moves to another activity.
             sessionCtrl.Save();
         }
 
         void UpdateGroupEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parameters = args.Parameters;
-
             // Loads session settings for the activity now shown and expands the group fields.
             sessionCtrl.Load();
             expListItem.IsExpanded = true;

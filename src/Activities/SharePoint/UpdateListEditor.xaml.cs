@@ -63,16 +63,12 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void UpdateListEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Writes the session settings back before the activity changes.
           sessionCtrl.Save();
         }
 
         private void UpdateListEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-          AmlParam parameters = args.Parameters;
-
           // Hands the grid the binder's field list on every change; Binder must be an
           // UpdateListBinder here.
           fieldGridControl.FieldList = Binder.FieldList;

@@ -51,13 +51,11 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         void UpdateListItemEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            var parms = args.Parameters;
             this.sessionCtrl.Save();
         }
 
         void UpdateListItemEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            var parms = args.Parameters;
             // The grid works on the binder's DataList so edited, reset and deleted rows are saved
             // with the activity; this relies on DataContext being an UpdateListItemBinder here.
             this.fieldGridControl.DataList = Binder.DataList;

@@ -75,8 +75,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void UpdateRoleEditor_ActivityChanging(object sender, ActivityChangingEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // The checked combo box's selection is copied into the binder before the session is
             // saved, so the binder holds the current permissions.
             this.Binder.Permission = this.ChkCmbBoxControl.Save();
@@ -85,8 +83,6 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
         private void UpdateRoleEditor_ActivityChanged(object sender, ActivityChangedEventArgs args)
         {
-            AmlParam parameters = args.Parameters;
-
             // Refill the permission box and session settings from the binder each time an activity
             // is loaded into the pane.
             this.ChkCmbBoxControl.Load(this.Binder.T, this.Binder.Permission);

@@ -236,9 +236,8 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                     return false;
                 else
                 {
-                    // Index 2 is taken to be the custom proxy entry in the ProxyType enum order.
-                    // Reordering that enum changes which entry gets its server and port checked.
-                    if (cmbProxyType.SelectedIndex == 2)
+                    // The combo lists the ProxyType values in enum order, so the index is the value.
+                    if (cmbProxyType.SelectedIndex == (int)ProxyType.Custom)
                     {
                         if (!ActivePane.Validate(txtProxyServer, !string.IsNullOrEmpty(txtProxyServer.Text), R.ErrorSharePointMissingProxyServer))
                             return false;

@@ -293,7 +293,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                     return false;
                 // This depends on the item order in cmbProxyType: reordering the items changes
                 // which choice triggers these checks.
-                if (this.cmbProxyType.SelectedIndex == 2)
+                if (this.cmbProxyType.SelectedIndex == (int)BelveNex.Plugins.SharePoint.Actions.ProxyType.Custom)
                 {
                     if (!ActivePane.Validate(txtProxyServer, !string.IsNullOrEmpty(txtProxyServer.Text), R.ErrorSharePointMissingProxyServer))
                         return false;

@@ -186,9 +186,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                     ItemConstruct Item = sharepointItemList.SelectedItems[0] as ItemConstruct;
                     string documentPath = string.Empty;
 
-                    // This must match the name given to the entry built in
-                    // GetSharePointDocumentsList, or it would be returned as an ordinary item with
-                    // no real path.
+                    // The entry built in GetSharePointDocumentsList stands for every file.
                     if (Item.Name.Equals(AllFiles))
                     {
                         documentPath = string.Format("{0}{1}*.*", txtCurrentDirectory.Text, System.IO.Path.AltDirectorySeparatorChar);
@@ -223,10 +221,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Controls
                 if (ShowAllFiles)
                 {
                     var all = new ItemConstruct();
-                    // This text must stay equal to AllFiles, because SharePointBrowserData
-                    // recognises the entry by comparing names. Type -1 sorts it ahead of real
-                    // items under the Type-then-Name sort.
-                    all.Name = "All Files(*.*)";
+                    // SharePointBrowserData recognises the entry by this name. Type -1 sorts it
+                    // ahead of real items under the Type-then-Name sort.
+                    all.Name = AllFiles;
                     all.Type = -1;
                     all.Size = -1;
                     SharePointDataCollection.Add(all);

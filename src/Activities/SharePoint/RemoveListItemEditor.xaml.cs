@@ -37,9 +37,9 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
 
             //Validation methods are used to give focus to invalid controls and show the error border with a descriptive error
             if (!this.Validate(txtListTitle, !string.IsNullOrEmpty(this.txtListTitle.Text), R.ErrorSharePointMissingList)) return;
-            // Index 0 means filtering by query, so the query is required; any other choice
-            // requires the item ids instead, and only the active one is checked.
-            if (cmbFilter.SelectedIndex == 0)
+            // Filtering by query requires the query; any other choice requires the item ids
+            // instead, and only the active one is checked.
+            if (cmbFilter.SelectedIndex == (int)ListItemFilter.Query)
             {
                 if (!this.Validate(txtQuery, !string.IsNullOrEmpty(this.txtQuery.Text), R.ErrorSharePointMissingQuery)) return;
             }

@@ -12,7 +12,7 @@ using BelveNex.Utilities.UI.Attributes;
 namespace BelveNex.Plugins.SharePoint.UI.Controls
 {
     /// <summary>
-    /// Interaction logic for CheckComboBox.xaml
+    /// Interaction logic for CheckedCmbBox.xaml
     /// </summary>
     public partial class CheckedCmbBox : UserControl, INotifyPropertyChanged
     {

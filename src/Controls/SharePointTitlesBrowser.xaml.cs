@@ -22,7 +22,7 @@ using BelveNex.Utilities.v11;
 namespace BelveNex.Plugins.SharePoint.UI.Controls
 {
     /// <summary>
-    /// Interaction logic for SharePointTitlesbrowser.xaml
+    /// Interaction logic for SharePointTitlesBrowser.xaml
     /// </summary>
     public partial class SharePointTitlesBrowser : Window
     {

@@ -13,6 +13,6 @@ namespace BelveNex.Plugins.SharePoint.Binders.SharePoint
         /// <summary>A comma list of PermissionKind names, or an expression.</summary>
         public string Permission { get; set; }
         /// <summary>The permissions the check box list offers.</summary>
-        public Type T => typeof(PermissionKind);
+        public Type PermissionType => typeof(PermissionKind);
     }
 }

@@ -68,7 +68,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             // Refills the permission combo from the binder for the activity now shown, then loads
             // the session settings.
-            ChkCmbBoxControl.Load(Binder.T, Binder.Permission);
+            ChkCmbBoxControl.Load(Binder.PermissionType, Binder.Permission);
 
             sessionCtrl.Load();
             expSite.IsExpanded = true;

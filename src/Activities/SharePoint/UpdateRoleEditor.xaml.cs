@@ -85,7 +85,7 @@ namespace BelveNex.Plugins.SharePoint.UI.Activities.SharePoint
         {
             // Refill the permission box and session settings from the binder each time an activity
             // is loaded into the pane.
-            this.ChkCmbBoxControl.Load(this.Binder.T, this.Binder.Permission);
+            this.ChkCmbBoxControl.Load(this.Binder.PermissionType, this.Binder.Permission);
             this.sessionCtrl.Load();
 
             this.expSite.IsExpanded = true;
